@@ -1,0 +1,31 @@
+using System;
+
+namespace P7DataCenter.MultiSiteExport
+{
+    /// <summary>
+    /// One caption row holding a text per language column; any language column may be null.
+    /// </summary>
+    public class MSECustomCaption
+    {
+        /// <summary>
+        /// Family groups captions and Order sorts within it; Order may be null.
+        /// </summary>
+        public string Capt_Family { get; set; }
+        public Nullable<bool> Capt_Deleted { get; set; }
+        public Nullable<short> Capt_Order { get; set; }
+        public string Capt_ID { get; set; }
+        public string Capt_FR { get; set; }
+        public string Capt_EN { get; set; }
+        public string Capt_CS { get; set; }
+        public string Capt_ES { get; set; }
+        public string Capt_IT { get; set; }
+        public string Capt_PT { get; set; }
+        public string Capt_PL { get; set; }
+        public string Capt_NL { get; set; }
+        public string Capt_DE { get; set; }
+        public string Capt_TR { get; set; }
+        public string Capt_CH { get; set; }
+        public string Capt_JA { get; set; }
+        public string Capt_Tag { get; set; }
+    }
+}

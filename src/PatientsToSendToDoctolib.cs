@@ -1,0 +1,14 @@
+using System;
+
+namespace P7DataCenter
+{
+    public class PatientsToSendToDoctolib
+    {
+        public string ID { get; set; }
+        public string DoctolibID { get; set; }
+        /// <summary>
+        /// LastUpdatedDate cannot be null, so an entry always carries a date.
+        /// </summary>
+        public DateTime LastUpdatedDate { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+namespace P7DataCenter
+{
+    /// <summary>
+    /// Saved grouping choice for one practitioner on one screen; its columns are held in
+    /// TelderexGridViewGroupDetails rows.
+    /// </summary>
+    public class TelderexGridViewGroup
+    {
+        public string Group_ID { get; set; }
+
+        //Name of the screen
+        public string Group_Screen { get; set; }
+
+        public string Group_PracticionnerID { get; set; }
+    }
+}

@@ -35,7 +35,7 @@ namespace P7DataCenter
         public virtual DbSet<Appointment> Appointment { get; set; }
         public virtual DbSet<AppointmentType> AppointmentType { get; set; }
         public virtual DbSet<Bank> Bank { get; set; }
-        public virtual DbSet<CadelioModuls> CadelioModuls { get; set; }
+        public virtual DbSet<ZalsatiaModuls> ZalsatiaModuls { get; set; }
         public virtual DbSet<City> City { get; set; }
         public virtual DbSet<CurrentSelection> CurrentSelection { get; set; }
         public virtual DbSet<CustomCaption> CustomCaption { get; set; }
@@ -110,20 +110,20 @@ namespace P7DataCenter
         public virtual DbSet<VActeDetails> VActeDetails { get; set; }
         public virtual DbSet<VAppointment> VAppointment { get; set; }
         public virtual DbSet<VProtocoledExamenScore> VProtocoledExamenScore { get; set; }
-        public virtual DbSet<CadelioReportTemplateStaticContent> CadelioReportTemplateStaticContent { get; set; }
-        public virtual DbSet<CadelioRowContent> CadelioRowContent { get; set; }
-        public virtual DbSet<CadelioTemplateRows> CadelioTemplateRows { get; set; }
+        public virtual DbSet<ZalsatiaReportTemplateStaticContent> ZalsatiaReportTemplateStaticContent { get; set; }
+        public virtual DbSet<ZalsatiaRowContent> ZalsatiaRowContent { get; set; }
+        public virtual DbSet<ZalsatiaTemplateRows> ZalsatiaTemplateRows { get; set; }
         public virtual DbSet<TemplateDimensionCoeficients> TemplateDimensionCoeficients { get; set; }
-        public virtual DbSet<CadelioFields> CadelioFields { get; set; }
-        public virtual DbSet<CadelioSubModuls> CadelioSubModuls { get; set; }
+        public virtual DbSet<ZalsatiaFields> ZalsatiaFields { get; set; }
+        public virtual DbSet<ZalsatiaSubModuls> ZalsatiaSubModuls { get; set; }
         public virtual DbSet<Patient> Patient { get; set; }
         public virtual DbSet<VPractitioner> VPractitioner { get; set; }
         public virtual DbSet<VPrescriber> VPrescriber { get; set; }
-        public virtual DbSet<CadelioReportTemplates> CadelioReportTemplates { get; set; }
-        public virtual DbSet<CadelioReportEntities> CadelioReportEntities { get; set; }
-        public virtual DbSet<CadelioReportEntityTabGroupFields> CadelioReportEntityTabGroupFields { get; set; }
-        public virtual DbSet<CadelioReportEntityTabGroups> CadelioReportEntityTabGroups { get; set; }
-        public virtual DbSet<CadelioReportEntityTabs> CadelioReportEntityTabs { get; set; }
+        public virtual DbSet<ZalsatiaReportTemplates> ZalsatiaReportTemplates { get; set; }
+        public virtual DbSet<ZalsatiaReportEntities> ZalsatiaReportEntities { get; set; }
+        public virtual DbSet<ZalsatiaReportEntityTabGroupFields> ZalsatiaReportEntityTabGroupFields { get; set; }
+        public virtual DbSet<ZalsatiaReportEntityTabGroups> ZalsatiaReportEntityTabGroups { get; set; }
+        public virtual DbSet<ZalsatiaReportEntityTabs> ZalsatiaReportEntityTabs { get; set; }
         public virtual DbSet<WorkhshopProject_HollowingFilling> WorkhshopProject_HollowingFilling { get; set; }
         public virtual DbSet<WorkshopProject_Piece> WorkshopProject_Piece { get; set; }
         public virtual DbSet<WorkshopProject_ThermoPieces> WorkshopProject_ThermoPieces { get; set; }
@@ -131,8 +131,8 @@ namespace P7DataCenter
         public virtual DbSet<WorkshopProjectTemplate_ThermoPieces> WorkshopProjectTemplate_ThermoPieces { get; set; }
         public virtual DbSet<PatientEvents> PatientEvents { get; set; }
         public virtual DbSet<WorkshopProjectTemplate> WorkshopProjectTemplate { get; set; }
-        public virtual DbSet<CadelioReportEntityImages> CadelioReportEntityImages { get; set; }
-        public virtual DbSet<CadelioReportEntitySubImages> CadelioReportEntitySubImages { get; set; }
+        public virtual DbSet<ZalsatiaReportEntityImages> ZalsatiaReportEntityImages { get; set; }
+        public virtual DbSet<ZalsatiaReportEntitySubImages> ZalsatiaReportEntitySubImages { get; set; }
         public virtual DbSet<Profils> Profils { get; set; }
         public virtual DbSet<Parameter> Parameter { get; set; }
         public virtual DbSet<VReportEntityRelations> VReportEntityRelations { get; set; }

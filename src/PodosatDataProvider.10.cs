@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
-using Podosat;
 using System.Linq.Expressions;
 using System.Data.Entity;
 using System.Data;
-using Zalsatia.ZalsatiaUtilities;
 using PodosatLogManager;
 using P7DataCenter.Models;
 using System.Collections.Generic;

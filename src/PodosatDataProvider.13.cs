@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using CadelioUtilities;
 using PodosatLogManager;
 using System.Collections.Generic;
 

@@ -3,6 +3,7 @@ using PodosatLogManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ExamType = P7DataCenter.TelderexDataProvider.ExamType;
 
 namespace P7DataCenter
 {

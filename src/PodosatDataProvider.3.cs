@@ -5,7 +5,6 @@ using P7DataCenter.CustomClasses;
 using System.Data;
 using System.Data.SqlClient;
 using PodosatLogManager;
-using P7DataCenter.Templates;
 using P7DataCenter.Helpers;
 
 namespace P7DataCenter

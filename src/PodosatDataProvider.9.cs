@@ -71,6 +71,17 @@ namespace P7DataCenter
       }
     }
 
+    public static decimal GetResponseCoef(string headerID, string appointmentID)
+    {
+      using (Podosat7Entities context = new Podosat7Entities(MyConnectionString))
+      {
+        // The header's score for this appointment as a share of its maximum score.
+        int? max = context.ProtocoledExaminationsHeaders.Where(ro => ro.Preh_ID == headerID).Select(ro => ro.Preh_MaxScore).FirstOrDefault();
+        int? score = GetCalculatedScoreOfEPHeader(headerID, appointmentID);
+        return max > 0 && score != null ? (decimal)score.Value / max.Value : 0;
+      }
+    }
+
     #endregion
 
     #region EP Child

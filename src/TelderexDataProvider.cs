@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Data.Entity.Core.EntityClient;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Windows.Forms;
 
 namespace P7DataCenter
 {
@@ -33,7 +32,7 @@ namespace P7DataCenter
             Pedicury = 6
         }
 
-
+        private static string MyConnectionString => PodosatDataProvider.MyConnectionString;
 
         #endregion
 
@@ -50,7 +49,7 @@ namespace P7DataCenter
             {
                 // A fresh context per call means each imported record is saved in its own
                 // SaveChanges, so one failing record does not roll back earlier ones.
-                using (Telderex7Entities dc = new Telderex7Entities(MyConnectionString))
+                using (Podosat7Entities dc = new Podosat7Entities(MyConnectionString))
                 {
                     // The remote ID is reused as the local key, which keeps repeated imports of
                     // the same record idempotent.
@@ -91,7 +90,7 @@ namespace P7DataCenter
         {
             try
             {
-                using (Telderex7Entities dc = new Telderex7Entities(MyConnectionString))
+                using (Podosat7Entities dc = new Podosat7Entities(MyConnectionString))
                 {
                     PatientEvents local = dc.PatientEvents.FirstOrDefault( x => x.Event_ID == ro.Event_ID);
                     if(local == null)
@@ -137,7 +136,7 @@ namespace P7DataCenter
         {
             try
             {
-                using (Telderex7Entities dc = new Telderex7Entities(MyConnectionString))
+                using (Podosat7Entities dc = new Podosat7Entities(MyConnectionString))
                 {
                     Reminder local = dc.Reminder.FirstOrDefault(x => x.Remi_ID == ro.Remi_ID);
                     if(local == null)
@@ -181,7 +180,7 @@ namespace P7DataCenter
         {
             try
             {
-                using (Telderex7Entities dc = new Telderex7Entities(MyConnectionString))
+                using (Podosat7Entities dc = new Podosat7Entities(MyConnectionString))
                 {
                     // Lookup by Acq_ID alone, so an existing local acquisition is never updated by
                     // a later import.
@@ -228,7 +227,7 @@ namespace P7DataCenter
             List<DocumentVM> output = new List<DocumentVM>();
             try
             {
-                using (Telderex7Entities dc = new Telderex7Entities(MyConnectionString))
+                using (Podosat7Entities dc = new Podosat7Entities(MyConnectionString))
                 {
                     // Only appointments with no deletion value count as active; any non-null
                     // Appo_Deleted, even false, excludes the row.

@@ -16,7 +16,7 @@ namespace P7DataCenter
         public Nullable<byte> Temp_MaxSize { get; set; }
         public string Temp_ImagePath { get; set; }
         public string Temp_Gender { get; set; }
-        public Nullable<int> Temp_MonAtelierCapronID { get; set; }
+        public Nullable<int> Temp_MonAtelierTorravexID { get; set; }
         public string Temp_Name { get; set; }
     }
 }

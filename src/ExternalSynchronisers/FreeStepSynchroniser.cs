@@ -1,8 +1,4 @@
-using ZalsatiaUtilities.Globalisation;
-using ZalsatiaUtilities.Helpers.Versions;
-using P7DataCenter.CommonWin;
 using P7DataCenter.ExternalSynchronisers;
-using P7DataCenter.Settings;
 using System;
 using System.Collections.Generic;
 using System.Data;

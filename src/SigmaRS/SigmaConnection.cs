@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using System.Windows.Forms;
 using PodosatLogManager;
 using P7DataCenter;
 using System.Data.Sql;

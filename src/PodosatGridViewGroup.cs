@@ -4,7 +4,7 @@ namespace P7DataCenter
     /// Saved grouping choice for one practitioner on one screen; its columns are held in
     /// TelderexGridViewGroupDetails rows.
     /// </summary>
-    public class TelderexGridViewGroup
+    public class PodosatGridViewGroup
     {
         public string Group_ID { get; set; }
 

@@ -6,7 +6,7 @@ namespace P7DataCenter
     /// One row per installation, identified by account and computer name, with the installed
     /// version number and its state.
     /// </summary>
-    public class TelderexVersions
+    public class PodosatVersions
     {
         #region Properties
         public string Vers_ID { get; set; }

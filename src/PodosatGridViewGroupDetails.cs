@@ -3,7 +3,7 @@ namespace P7DataCenter
     /// <summary>
     /// One grouped column within a TelderexGridViewGroup.
     /// </summary>
-    public class TelderexGridViewGroupDetails
+    public class PodosatGridViewGroupDetails
     {
         public string Grde_ID { get; set; }
 

@@ -4,7 +4,7 @@ namespace P7DataCenter
     /// Saved grid filter for one practitioner and one grid. Up to two conditions on the same member
     /// can be combined through Filt_LogicalOperator.
     /// </summary>
-    public class TelderexGridViewFilter
+    public class PodosatGridViewFilter
     {
         #region Properties
 

@@ -1,0 +1,7 @@
+namespace P7DataCenter
+{
+    public class CustomFields
+    {
+        public string Cufi_ID { get; set; }
+    }
+}

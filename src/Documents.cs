@@ -1,0 +1,7 @@
+namespace P7DataCenter
+{
+    public class Documents
+    {
+        public string Docu_ID { get; set; }
+    }
+}

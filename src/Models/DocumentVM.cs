@@ -1,0 +1,6 @@
+namespace P7DataCenter.Models
+{
+    public class DocumentVM
+    {
+    }
+}

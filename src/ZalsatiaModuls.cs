@@ -1,0 +1,7 @@
+namespace P7DataCenter
+{
+    public class ZalsatiaModuls
+    {
+        public string Mod_ID { get; set; }
+    }
+}

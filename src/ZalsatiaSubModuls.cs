@@ -1,0 +1,7 @@
+namespace P7DataCenter
+{
+    public class ZalsatiaSubModuls
+    {
+        public string SubM_ID { get; set; }
+    }
+}

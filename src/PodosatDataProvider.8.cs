@@ -352,7 +352,7 @@ namespace P7DataCenter
             string SQLQuery = "SELECT Prac_FullName AS Display, COUNT(Prac_FullName) AS Quantity FROM VActeDetails WHERE ID IS NOT NULL "
                 + (startDate.HasValue ? "AND AppointmentDate >= '{0}' " : " ")
                 + (endDate.HasValue ? "AND AppointmentDate <= '{1}' " : " ")
-                + (modes.Count() > 0 ? "AND AcdePaymentMode IN ( " + ms + ")" : " ")
+                + (modes.Count() > 0 ? "AND Acde_PaymentMode IN ( " + ms + ")" : " ")
                 + (practitions.Count() > 0 ? "AND Appo_PracticionnerID IN ( " + sb + ")" : " ")
                 + " GROUP BY Prac_FullName  ORDER BY Prac_FullName";
             SQLQuery = string.Format(SQLQuery, startDate.HasValue ? startDate.Value.Date : DateTime.MinValue.Date, endDate.HasValue ? endDate.Value.Date : DateTime.MaxValue.Date);

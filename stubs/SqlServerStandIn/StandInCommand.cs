@@ -1,0 +1,117 @@
+// Stand-in for SQL Server (no SQL Server can run here): a DbCommand that accepts T-SQL and any
+// DbParameter (SqlParameter included), converts the parameter values to what SQLite stores, translates
+// the text and runs it on the connection's SQLite database.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Globalization;
+using System.Linq;
+using Microsoft.Data.Sqlite;
+
+namespace SqlServerStandIn
+{
+    public sealed class StandInCommand : DbCommand
+    {
+        readonly ParameterList parameters = new ParameterList();
+
+        public override string CommandText { get; set; } = "";
+        public override int CommandTimeout { get; set; } = 30;
+        public override CommandType CommandType { get; set; } = CommandType.Text;
+        public override bool DesignTimeVisible { get; set; }
+        public override UpdateRowSource UpdatedRowSource { get; set; }
+        protected override DbConnection DbConnection { get; set; }
+        protected override DbParameterCollection DbParameterCollection => parameters;
+        protected override DbTransaction DbTransaction { get; set; }
+
+        public override void Cancel() { }
+        public override void Prepare() { }
+        protected override DbParameter CreateDbParameter() => new SqliteParameter();
+
+        public override int ExecuteNonQuery()
+        {
+            using (var c = Build(out var statements))
+            {
+                c.CommandText = string.Join(";\n", statements);
+                return c.ExecuteNonQuery();
+            }
+        }
+
+        public override object ExecuteScalar()
+        {
+            using (var r = ExecuteDbDataReader(CommandBehavior.Default)) return r.Read() ? r.GetValue(0) : null;
+        }
+
+        // a batch runs its statements in turn; the reader is that of the last one (EF's INSERT ... SELECT ... scope_identity())
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+        {
+            var c = Build(out var statements);
+            for (int i = 0; i < statements.Count - 1; i++) { c.CommandText = statements[i]; c.ExecuteNonQuery(); }
+            c.CommandText = statements[statements.Count - 1];
+            return new StandInDataReader(c.ExecuteReader(behavior), c);
+        }
+
+        SqliteCommand Build(out List<string> statements)
+        {
+            var connection = (StandInConnection)Connection ?? throw new InvalidOperationException("The command has no connection.");
+            var c = connection.Inner.CreateCommand();
+            c.Transaction = connection.CurrentTransaction?.Inner;
+            c.CommandTimeout = CommandTimeout;
+            var textParameters = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            foreach (DbParameter p in parameters)
+            {
+                string name = p.ParameterName.TrimStart('@', ':', '$');
+                var value = ToSqlite(p.Value);
+                if (value is string) textParameters.Add(name);
+                c.Parameters.AddWithValue("@" + name, value);
+            }
+            statements = TSqlTranslator.TranslateAll(CommandText, connection.TextColumns, textParameters);
+            return c;
+        }
+
+        /// <summary>The value SQLite stores for a CLR value: dates as text in one sortable format, bool as 0/1,
+        /// Guid as text, decimal as REAL (read back exactly through its 15-digit text form).</summary>
+        internal static object ToSqlite(object v)
+        {
+            switch (v)
+            {
+                case null: return DBNull.Value;
+                case DateTime d: return d.ToString(TSqlTranslator.DateFormat, CultureInfo.InvariantCulture);
+                case DateTimeOffset d: return d.DateTime.ToString(TSqlTranslator.DateFormat, CultureInfo.InvariantCulture);
+                case bool b: return b ? 1L : 0L;
+                case Guid g: return g.ToString();
+                case decimal m: return (double)m;
+                case TimeSpan t: return t.ToString("c", CultureInfo.InvariantCulture);
+                case char ch: return ch.ToString();
+                case Enum e: return Convert.ToInt64(e, CultureInfo.InvariantCulture);
+                default: return v;
+            }
+        }
+
+        sealed class ParameterList : DbParameterCollection
+        {
+            readonly List<DbParameter> list = new List<DbParameter>();
+
+            public override int Count => list.Count;
+            public override object SyncRoot => list;
+            public override int Add(object value) { list.Add((DbParameter)value); return list.Count - 1; }
+            public override void AddRange(Array values) { foreach (var v in values) Add(v); }
+            public override void Clear() => list.Clear();
+            public override bool Contains(object value) => list.Contains((DbParameter)value);
+            public override bool Contains(string value) => IndexOf(value) >= 0;
+            public override void CopyTo(Array array, int index) => ((ICollection)list).CopyTo(array, index);
+            public override IEnumerator GetEnumerator() => list.GetEnumerator();
+            public override int IndexOf(object value) => list.IndexOf((DbParameter)value);
+            public override int IndexOf(string name) => list.FindIndex(p => string.Equals(p.ParameterName.TrimStart('@'), name.TrimStart('@'), StringComparison.OrdinalIgnoreCase));
+            public override void Insert(int index, object value) => list.Insert(index, (DbParameter)value);
+            public override void Remove(object value) => list.Remove((DbParameter)value);
+            public override void RemoveAt(int index) => list.RemoveAt(index);
+            public override void RemoveAt(string name) => list.RemoveAt(IndexOf(name));
+            protected override DbParameter GetParameter(int index) => list[index];
+            protected override DbParameter GetParameter(string name) => list[IndexOf(name)];
+            protected override void SetParameter(int index, DbParameter value) => list[index] = value;
+            protected override void SetParameter(string name, DbParameter value) => list[IndexOf(name)] = value;
+        }
+    }
+}

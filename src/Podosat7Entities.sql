@@ -56,9 +56,6 @@ CREATE TABLE [dbo].[Appointment] (
     [Appo_Status] nvarchar(max) NULL,
     [Appo_CreatedBy] nvarchar(max) NULL,
     [Appo_CreatedDate] datetime NULL,
-    [Appo_UpdatedBy] nvarchar(max) NULL,
-    [Appo_UpdatedDate] datetime NULL,
-    [Appo_Deleted] bit NULL,
     [Appo_Synchronised] bit NULL,
     [Appo_AgencyID] nvarchar(max) NULL,
     [Appo_PracticionnerID] nvarchar(max) NULL,
@@ -76,6 +73,9 @@ CREATE TABLE [dbo].[Appointment] (
     [Appo_ActeDetailCreatedDate] datetime NULL,
     [Appo_ActeDetailUpdatedBy] nvarchar(max) NULL,
     [Appo_ActeDetailUpdatedDate] datetime NULL,
+    [Appo_UpdatedBy] nvarchar(max) NULL,
+    [Appo_UpdatedDate] datetime NULL,
+    [Appo_Deleted] bit NULL,
     CONSTRAINT [PK_Appointment] PRIMARY KEY ([Appo_ID])
 );
 GO
@@ -124,11 +124,10 @@ CREATE TABLE [dbo].[CurrentSelection] (
 GO
 
 CREATE TABLE [dbo].[CustomCaption] (
-    [Capt_ID] nvarchar(128) NOT NULL,
     [Capt_Family] nvarchar(max) NULL,
-    [Capt_Code] nvarchar(max) NULL,
     [Capt_Deleted] bit NULL,
     [Capt_Order] smallint NULL,
+    [Capt_ID] nvarchar(128) NOT NULL,
     [Capt_FR] nvarchar(max) NULL,
     [Capt_EN] nvarchar(max) NULL,
     [Capt_CS] nvarchar(max) NULL,
@@ -142,6 +141,7 @@ CREATE TABLE [dbo].[CustomCaption] (
     [Capt_CH] nvarchar(max) NULL,
     [Capt_JA] nvarchar(max) NULL,
     [Capt_Tag] nvarchar(max) NULL,
+    [Capt_Code] nvarchar(max) NULL,
     CONSTRAINT [PK_CustomCaption] PRIMARY KEY ([Capt_ID])
 );
 GO

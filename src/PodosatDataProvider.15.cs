@@ -234,8 +234,8 @@ namespace P7DataCenter
                 using (var db3 = new Podosat7Entities(PodosatDataProvider.MyConnectionString))
                 {
                     // The content rows are deleted before their parent row on the lines below, one
-                    // row at a time.
-                    var templateRows = db3.ZalsatiaTemplateRows.Include("ZalsatiaRowContent").Where(ro => ro.Row_TemplateID == templateID).ToList();
+                    // row at a time. Read untracked, so rows sent again with their IDs can be added.
+                    var templateRows = db3.ZalsatiaTemplateRows.Include("ZalsatiaRowContent").AsNoTracking().Where(ro => ro.Row_TemplateID == templateID).ToList();
                     foreach (var row in templateRows)
                     {
                         // These raw deletes run straight away on the database; they are not staged

@@ -82,7 +82,7 @@ namespace P7DataCenter.Tests
             PodosatDataProvider.SaveWorkshopProjectValidation("p1", "dr");
             var validated = PodosatDataProvider.GetWorkshopProjectByID("p1");
             Assert.Equal("dr", validated.Proj_ValidatedBy);
-            Assert.Equal(DateTime.Today, validated.Proj_ValidatedDate.Value.Date);
+            Assert.InRange(validated.Proj_ValidatedDate.Value, DateTime.Now.AddMinutes(-5), DateTime.Now);
         }
 
         [Fact]
@@ -107,9 +107,11 @@ namespace P7DataCenter.Tests
 
             PodosatDataProvider.UpdateWorkshopProjectStatus("s2", "transmited-to-patient", new DateTime(2024, 7, 1), "dr");
             s2 = PodosatDataProvider.GetWorkshopProjectByID("s2");
-            Assert.Equal((new DateTime(2024, 7, 1), DateTime.Today), (s2.Proj_RequestedDeliveryDate, s2.Proj_TransmissionDate.Value.Date));
+            Assert.Equal(new DateTime(2024, 7, 1), s2.Proj_RequestedDeliveryDate);
+            Assert.InRange(s2.Proj_TransmissionDate.Value, DateTime.Now.AddMinutes(-5), DateTime.Now);
             PodosatDataProvider.SetProjectStatus("s2", "tosend");
-            Assert.Equal(Visibility.Visible, PodosatDataProvider.GetWorkShopProjects("pl", "FR")[1].EditIconVisibility);
+            var resent = PodosatDataProvider.GetWorkShopProjects("pl", "FR")[1];
+            Assert.Equal(("tosend", Visibility.Visible), (resent.Proj_BrutStatus, resent.DeleteIconVisibility));
         }
 
         [Fact]

@@ -130,7 +130,7 @@ namespace P7DataCenter
                         Remi_ID = ro.Remi_ID,
                         Remi_Message = ro.Remi_Message,
                         Remi_PaymentID = ro.Remi_PaymentID,
-                        Remi_PractitionerID = ro.Remi_ID,
+                        Remi_PractitionerID = ro.Remi_PractitionerID,
                         Remi_UpdatedBy = ro.Remi_UpdatedBy,
                         Remi_UpdatedDate = ro.Remi_UpdatedDate
                     }).ToList();

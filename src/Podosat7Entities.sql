@@ -1742,7 +1742,7 @@ CREATE TABLE [dbo].[PatientsToSendToDoctolib] (
 GO
 CREATE VIEW [dbo].[VAppointment] AS
 SELECT Pati_FullName, COALESCE(Pati_MobileNumber, Pati_PhoneNumber) AS PatientPhone, Appo_AgencyID, Appo_ID, Appo_PatientID,
-    Appo_StartDate, Appo_Duration, Appo_Subject, Appo_Order, Prac_FullName, Appo_Room, Appo_Status, Apty_Label AS Appo_Motif,
+    Appo_StartDate, Appo_Duration, Appo_Subject, Appo_Order, Prac_FullName, COALESCE(ccRoom.Capt_FR, '') AS Appo_Room, COALESCE(ccStatus.Capt_FR, '') AS Appo_Status, Apty_Label AS Appo_Motif,
     Appo_PracticionnerID, Appo_TypeID, Appo_Room AS RoomID, Pati_BirthDate, Appo_Status AS StatusID,
     Appo_ProtocoloedExamValidatedBy, Appo_ProtocoledExamICreatedBy, Appo_ProtocoledExamValidatedDate, Appo_ProdocoledExamCreatedDate,
     Appo_ProtocoledExamUpdatedBy, Appo_ProtocoledExamUpdatedDate, Appo_ActeDetailValidatedBy, Appo_ActeDetailValidatedDate,
@@ -1751,6 +1751,8 @@ FROM Appointment
 INNER JOIN Patient ON Pati_ID = Appo_PatientID
 LEFT OUTER JOIN Practitioner ON Prac_ID = Appo_PracticionnerID
 LEFT OUTER JOIN AppointmentType ON Apty_ID = Appo_TypeID
+LEFT OUTER JOIN CustomCaption AS ccRoom ON ccRoom.Capt_Code = Appo_Room AND ccRoom.Capt_Family = 'Appo_Room'
+LEFT OUTER JOIN CustomCaption AS ccStatus ON ccStatus.Capt_Code = Appo_Status AND ccStatus.Capt_Family = 'Appo_Status'
 WHERE Appo_Deleted IS NULL;
 GO
 

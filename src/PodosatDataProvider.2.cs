@@ -285,7 +285,7 @@ namespace P7DataCenter
                         DateTime endLimit = startDate.AddMinutes(duration);
 
                         //does exist in query
-                        var exist = schedule.Any(ro => startDate >= ro.StartDate && ro.StartDate < endLimit);
+                        var exist = schedule.Any(ro => startDate < ro.EndDate && ro.StartDate < endLimit);
 
                         // A slot that is found pushes the next candidate duration plus 5 minutes
                         // later, so with duration 30 and a slot at 09:01 the next candidate

@@ -341,7 +341,7 @@ namespace P7DataCenter
                     // digits; an empty or unknown language yields a column that does not exist and
                     // the query fails into the catch.
                     var sqlText = string.Format(@"SELECT 
-                        Appo_AgencyID, 
+                        Appo_AgencyID AS Appo_AgenceID, 
                         Appo_ID, 
                         Appo_PatientID, 
                         Appo_StartDate,
@@ -651,10 +651,9 @@ namespace P7DataCenter
         {
             using (var ctx = new Podosat7Entities(MyConnectionString))
             {
-                // Appo_ID is not set here, so it must come from the model defaults or the
-                // database.
                 var appointment = new Appointment()
                 {
+                    Appo_ID = model.Appo_ID ?? Guid.NewGuid().ToString(),
                     Appo_PatientID = model.Appo_PatientID,
                     Appo_StartDate = model.Appo_StartDate,
                     Appo_Duration = model.Appo_Duration,

@@ -96,13 +96,13 @@ namespace P7DataCenter.CustomClasses
         /// </summary>
         public bool Accepted { get; set; }
         /// <summary>
-        /// Gets the value of CreatedBy.
+        /// Gets or sets the value of CreatedBy.
         /// </summary>
-        public string CreatedBy { get; internal set; }
+        public string CreatedBy { get; set; }
         /// <summary>
-        /// Gets the value of Appo_PractionerId.
+        /// Gets or sets the value of Appo_PractionerId.
         /// </summary>
-        public string Appo_PractionerId { get; internal set; }
+        public string Appo_PractionerId { get; set; }
         /// <summary>
         /// Gets or sets the value of ColorCode.
         /// </summary>

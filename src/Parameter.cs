@@ -20,5 +20,6 @@ namespace P7DataCenter
         /// </summary>
         public string Param_AgencyID { get; set; }
         public string Param_ProfilID { get; set; }
+        public string Param_PractitionerID { get; set; }
     }
 }

@@ -1578,6 +1578,7 @@ CREATE TABLE [dbo].[Parameter] (
     [Param_Deleted] bit NULL,
     [Param_AgencyID] nvarchar(max) NULL,
     [Param_ProfilID] nvarchar(max) NULL,
+    [Param_PractitionerID] nvarchar(max) NULL,
     CONSTRAINT [PK_Parameter] PRIMARY KEY ([Param_ID])
 );
 GO

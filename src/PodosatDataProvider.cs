@@ -231,7 +231,7 @@ namespace P7DataCenter
                 var captionsByFamily = GetCaptionsByFamily(family);
                 foreach (var item in captionsByFamily)
                 {
-                    context.Database.ExecuteSqlCommand("UPDATE Parameter SET Param_Value = {0} WHERE Param_Name = {1} AND Param_PractitionerID = {2}", "False", family, pracID);
+                    context.Database.ExecuteSqlCommand("UPDATE Parameter SET Param_Value = {0} WHERE Param_Name = {1} AND Param_PractitionerID = {2}", "False", item.Capt_Code, pracID);
                 }
             }
         }

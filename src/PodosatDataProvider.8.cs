@@ -20,11 +20,11 @@ namespace P7DataCenter
             // TRIM is applied before matching, so padded codes such as 'F ' still count as
             // 'Femme'. Any other non-null code falls into 'none'. The CASE is repeated in GROUP BY
             // so that grouping happens on the mapped label rather than on the raw code.
-            var SQLQuery = "SELECT CASE TRIM(Pati_gender) WHEN 'F' THEN 'Femme' WHEN 'H' THEN 'Homme' ELSE 'none' END AS Display, COUNT(*) AS Quantity " +
+            var SQLQuery = "SELECT CASE TRIM(Pati_gender) WHEN 'F' THEN 'Femme' WHEN 'M' THEN 'Homme' ELSE 'none' END AS Display, COUNT(*) AS Quantity " +
                 "FROM Patient " +
                 " WHERE Pati_Gender IS NOT null " +
                 "GROUP BY  " +
-                "CASE TRIM(Pati_gender) WHEN 'F' THEN 'Femme' WHEN 'H' THEN 'Homme' ELSE 'none' END";
+                "CASE TRIM(Pati_gender) WHEN 'F' THEN 'Femme' WHEN 'M' THEN 'Homme' ELSE 'none' END";
 
             var res = newDC.Database.SqlQuery<ChartItem>(SQLQuery).ToList();
             foreach (var item in res)

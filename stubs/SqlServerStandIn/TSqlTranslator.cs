@@ -24,6 +24,9 @@ namespace SqlServerStandIn
 
         public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fffffff";
         static readonly Regex DateLiteral = new Regex(@"^\d{4}-\d{2}-\d{2}([ T]\d{2}:\d{2}(:\d{2}(\.\d+)?)?)?$");
+        // a DateTime spliced into the SQL text in the client's culture ('12/31/2026 00:00:00', '31.12.2026 00:00:00'):
+        // SQL Server reads it as a date in its language's format, taken here to be the client culture's
+        static readonly Regex CultureDateLiteral = new Regex(@"^(\d{1,2}[/.-]\d{1,2}[/.-]\d{4}|\d{4}/\d{1,2}/\d{1,2}) \d{1,2}:\d{2}(:\d{2})?(\s?[AP]M)?$");
         static readonly string[] TextTypes = { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "uniqueidentifier", "xml", "sysname" };
         static readonly string[] DateTypes = { "datetime", "datetime2", "smalldatetime", "date", "datetimeoffset" };
         static readonly string[] IntTypes = { "int", "integer", "bigint", "smallint", "tinyint", "bit" };
@@ -162,6 +165,8 @@ namespace SqlServerStandIn
                 bool call = i + 1 < t.Count && t[i + 1].Text == "(";
                 if ((x.Kind == K.Word || x.Kind == K.Ident) && x.Name.Equals("dbo", StringComparison.OrdinalIgnoreCase) && i + 1 < t.Count && t[i + 1].Text == ".") { t.RemoveRange(i, 2); i--; continue; }
                 if (x.Kind == K.Str && DateLiteral.IsMatch(Unquote(x))) t[i] = S(FormatDateLiteral(Unquote(x), null));
+                else if (x.Kind == K.Str && CultureDateLiteral.IsMatch(Unquote(x)) && DateTime.TryParse(Unquote(x), CultureInfo.CurrentCulture, DateTimeStyles.None, out var d))
+                    t[i] = S(d.ToString(DateFormat, CultureInfo.InvariantCulture));
                 else if (x.Kind == K.Param && x.Text.Equals("@@ROWCOUNT", StringComparison.OrdinalIgnoreCase)) t[i] = W("changes()");
                 else if (x.Kind == K.Param && x.Text.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase)) t[i] = W("last_insert_rowid()");
                 else if (x.Kind != K.Word) continue;
@@ -180,7 +185,36 @@ namespace SqlServerStandIn
             }
             TranslateApply(t);
             TranslatePlus(t, textColumns, textParameters);
+            CollateGroupAndOrder(t, textColumns, textParameters);
             return t;
+        }
+
+        // ORDER BY / GROUP BY ignore case in SQL Server; in SQLite a text expression that is not a column
+        // (COALESCE(col, 'none'), CASE ...) compares binary, so it gets COLLATE NOCASE.
+        static void CollateGroupAndOrder(List<Tok> t, ISet<string> textColumns, ISet<string> textParameters)
+        {
+            for (int i = 0; i + 1 < t.Count; i++)
+            {
+                if (!t[i].Is("ORDER", "GROUP") || !t[i + 1].Is("BY")) continue;
+                for (int j = i + 2, s = j, depth = 0; ; j++)
+                {
+                    var x = j < t.Count ? t[j] : null;
+                    bool end = x == null || depth == 0 && (x.Text == ")" || x.Is("HAVING", "ORDER", "LIMIT", "OFFSET", "UNION", "EXCEPT", "INTERSECT"));
+                    if (end || depth == 0 && x.Text == ",")
+                    {
+                        int e = t[j - 1].Is("ASC", "DESC") ? j - 2 : j - 1;
+                        if (e > s && !(e == s + 2 && t[s + 1].Text == ".") && !t.Skip(s).Take(e - s + 1).Any(y => y.Is("COLLATE")) && IsText(t, s, e, textColumns, textParameters))
+                        {
+                            t.InsertRange(e + 1, new[] { W("COLLATE"), W("NOCASE") });
+                            j += 2;
+                        }
+                        if (end) break;
+                        s = j + 1;
+                    }
+                    else if (x.Text == "(") depth++;
+                    else if (x.Text == ")") depth--;
+                }
+            }
         }
 
         // CAST(expr AS type): SQLite types for plain ones, tsql_cast for dates, a folded literal for a date string.

@@ -132,7 +132,7 @@ namespace P7DataCenter.ExternalSynchronisers
                                 // for 7 March, and Jet parses it as a date.
                                 cmd.Parameters.Add(new OleDbParameter("@CreatedDate", pt.Pati_CreatedDate.Day.ToString() + "/" + pt.Pati_CreatedDate.Month.ToString() + "/" + pt.Pati_CreatedDate.Year.ToString()));
 
-                                cmd.Parameters.Add(new OleDbParameter("@Sex", pt.Pati_Gender));
+                                cmd.Parameters.Add(new OleDbParameter("@Sex", pt.Pati_Gender ?? ""));
 
                                 if (pt.Pati_Address == null)
                                     pt.Pati_Address = "";
@@ -199,12 +199,12 @@ namespace P7DataCenter.ExternalSynchronisers
                                 if (pt.Pati_Weight.HasValue)
                                     cmd.Parameters.Add(new OleDbParameter("@Weigth", Convert.ToInt32(pt.Pati_Weight)));
                                 else
-                                    cmd.Parameters.Add(new OleDbParameter("@Weigth", OleDbType.Integer, Convert.ToInt32(0)));
+                                    cmd.Parameters.AddWithValue("@Weigth", 0);
 
                                 if (pt.Pati_FootSize.HasValue)
                                     cmd.Parameters.Add(new OleDbParameter("@NumberOfShoe", Convert.ToInt32(pt.Pati_FootSize)));
                                 else
-                                    cmd.Parameters.Add(new OleDbParameter("@NumberOfShoe", OleDbType.Integer, 0));
+                                    cmd.Parameters.AddWithValue("@NumberOfShoe", 0);
 
                                 DateTime dtf = pt.Pati_BirthDate;
                                 cmd.Parameters.Add(new OleDbParameter("@BirthDate", pt.Pati_BirthDate.Day.ToString() + "/" + pt.Pati_BirthDate.Month.ToString() + "/" + pt.Pati_BirthDate.Year.ToString()));
@@ -212,7 +212,7 @@ namespace P7DataCenter.ExternalSynchronisers
                                 if (pt.Pati_Height.HasValue)
                                     cmd.Parameters.Add(new OleDbParameter("@Heigth", Convert.ToInt32(pt.Pati_Height)));
                                 else
-                                    cmd.Parameters.Add(new OleDbParameter("@Heigth", OleDbType.Integer, 0));
+                                    cmd.Parameters.AddWithValue("@Heigth", 0);
 
                                 cmd.Parameters.AddWithValue("@Fax", "");
                                 cmd.Parameters.AddWithValue("@Prof", 0);
@@ -240,20 +240,20 @@ namespace P7DataCenter.ExternalSynchronisers
                                 if (pt.Pati_FootSize.HasValue)
                                     cmd.Parameters.Add(new OleDbParameter("@ShoeNum", Convert.ToInt32(pt.Pati_FootSize)));
                                 else
-                                    cmd.Parameters.Add(new OleDbParameter("@ShoeNum", OleDbType.Integer, 0));
+                                    cmd.Parameters.AddWithValue("@ShoeNum", 0);
 
                                 // Kilograms to pounds: 70 kg gives about 154.32 lb. The weight is
                                 // truncated to an integer before scaling.
                                 if (pt.Pati_Weight.HasValue)
                                     cmd.Parameters.Add(new OleDbParameter("@WeightLB", Convert.ToInt32(pt.Pati_Weight) * 2.20462));
                                 else
-                                    cmd.Parameters.Add(new OleDbParameter("@WeightLB", OleDbType.Integer, 0));
+                                    cmd.Parameters.AddWithValue("@WeightLB", 0);
 
                                 // Centimetres to inches: 180 cm gives about 70.87 in.
                                 if (pt.Pati_Height.HasValue)
                                     cmd.Parameters.Add(new OleDbParameter("@AltezzaINC", Convert.ToDouble(pt.Pati_Height) * 0.393701));
                                 else
-                                    cmd.Parameters.Add(new OleDbParameter("@AltezzaINC", OleDbType.Integer, 0));
+                                    cmd.Parameters.AddWithValue("@AltezzaINC", 0);
 
                                 cmd.Parameters.Add(new OleDbParameter("@ID", pt.Pati_ID));
 

@@ -165,7 +165,7 @@ namespace P7DataCenter.SigmaRS
                             cmd.Parameters.AddWithValue("@BirthDate", item.BirthDate);
                             cmd.Parameters.AddWithValue("@ShoeSize", item.Pointure); 
                             cmd.Parameters.AddWithValue("@Height", item.Taille); 
-                            cmd.Parameters.AddWithValue("@Gender", item.Gender);     
+                            cmd.Parameters.AddWithValue("@Gender", item.Gender ?? "");     
                             cmd.ExecuteNonQuery();
                             return true;
                         }
@@ -206,7 +206,7 @@ namespace P7DataCenter.SigmaRS
         {
             // EF turns {0} and {1} into SQL parameters, so the values are never spliced into the
             // command text.
-            dc.Database.ExecuteSqlCommand("UPDATE PATIENTS SET Pati_SentToSigmaRS = {0} WHERE Pati_SigmaID = {1}", true, patientID);
+            dc.Database.ExecuteSqlCommand("UPDATE Patient SET Pati_SentToSigmaRS = {0} WHERE Pati_SigmaID = {1}", true, patientID);
         }
 
         /// <summary>
@@ -392,8 +392,8 @@ namespace P7DataCenter.SigmaRS
         }
 
         /// <summary>
-        /// Builds a Patient and returns its Sigma id, or 0 if an exception occurs; the entity is
-        /// not added to any context here.
+        /// Saves a Patient built from the Sigma one and returns its Sigma id, or 0 if an exception
+        /// occurs.
         /// </summary>
         int InsertPatientToPodosat(SigmaRSPatient pt)
         {
@@ -413,6 +413,12 @@ namespace P7DataCenter.SigmaRS
                 // then returns 0.
                 pa.Pati_HeadQuarterID = this.CurrentPractitioner.Prac_HeadQuarterID;
                 pa.Pati_AgencyID = this.CurrentPractitioner.Prac_AgencyID;
+                pa.Pati_CreatedDate = DateTime.Now;
+                using (var dc = new Podosat7Entities(PodosatDataProvider.MyConnectionString))
+                {
+                    dc.Patient.Add(pa);
+                    dc.SaveChanges();
+                }
 
                 return pt.PatientID;
             }
@@ -492,7 +498,7 @@ namespace P7DataCenter.SigmaRS
                         cmd.Parameters.AddWithValue("@Birth", patient.Pati_BirthDate.ToShortDateString().Replace(".", "/"));
                         cmd.Parameters.AddWithValue("@Pointure", patient.Pati_FootSize.ToString().Replace("'", "''"));
                         cmd.Parameters.AddWithValue("@Taille", patient.Pati_Height.ToString().Replace("'", "''"));
-                        cmd.Parameters.AddWithValue("@Sexe", patient.Pati_Gender);
+                        cmd.Parameters.AddWithValue("@Sexe", patient.Pati_Gender ?? "");
                         // A patient without a Sigma id becomes PK_PAT 0, which is expected to
                         // match no row.
                         cmd.Parameters.AddWithValue("@ID", patient.Pati_SigmaID ?? 0);
@@ -556,7 +562,7 @@ namespace P7DataCenter.SigmaRS
 
             // Names are uppercased on both sides so the match ignores case; the birth date must
             // match exactly, so it is passed without a time part.
-            string sqlS = "SELECT PK_PAT FROM PATIENT WHERE UPPER(NOM) = @Nom AND UPPER(Prenom) = @Prenom AND BIRTHDT = @BirthDate ";
+            string sqlS = "SELECT PK_PAT FROM PATIENT WHERE UCase(NOM) = @Nom AND UCase(Prenom) = @Prenom AND BIRTHDT = @BirthDate ";
             
             try
             {

@@ -21,8 +21,9 @@
 //   integer as Int32 (Jet has no 64-bit integer), a real as Double, text as String, NULL as
 //   DBNull.Value. A text value in a column declared with DATE or TIME in its type is read as a
 //   DateTime. Names match without regard to case.
-// - Jet SQL: LEN(x) and UPPER(x) are C# functions registered on the connection. UPPER is Unicode-aware,
-//   like the C# ToUpper the callers compare it with. Bracketed names and the rest run on SQLite as written.
+// - Jet SQL: LEN(x) and UCASE(x) are C# functions registered on the connection. UCASE is Unicode-aware,
+//   like the C# ToUpper the callers compare it with. UPPER, which Jet lacks, fails as with Jet. Bracketed
+//   names and the rest run on SQLite as written.
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Globalization;
@@ -33,11 +34,6 @@ using Microsoft.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    public enum OleDbType
-    {
-        Integer = 3
-    }
-
     public class OleDbConnection : IDisposable
     {
         internal readonly SqliteConnection Inner;
@@ -55,7 +51,8 @@ namespace System.Data.OleDb
                 Pooling = false
             }.ToString());
             Inner.CreateFunction("LEN", (object v) => v == null || v is DBNull ? null : (object)Convert.ToString(v, CultureInfo.InvariantCulture).Length);
-            Inner.CreateFunction("UPPER", (object v) => v is string s ? s.ToUpper() : v);
+            Inner.CreateFunction("UCASE", (object v) => v is string s ? s.ToUpper() : v);
+            Inner.CreateFunction<object, object>("UPPER", v => throw new InvalidOperationException("Undefined function 'UPPER' in expression."));
         }
 
         public ConnectionState State => Inner.State;
@@ -75,17 +72,7 @@ namespace System.Data.OleDb
             Value = value;
         }
 
-        // As in System.Data.OleDb, the third argument is the size. It is not a value: Value stays null.
-        public OleDbParameter(string name, OleDbType dataType, int size)
-        {
-            ParameterName = name;
-            OleDbType = dataType;
-            Size = size;
-        }
-
         public string ParameterName { get; set; }
-        public OleDbType OleDbType { get; set; }
-        public int Size { get; set; }
         public object Value { get; set; }
     }
 

@@ -132,7 +132,7 @@ namespace P7DataCenter.ExternalSynchronisers
                                 // for 7 March, and Jet parses it as a date.
                                 cmd.Parameters.Add(new OleDbParameter("@CreatedDate", pt.Pati_CreatedDate.Day.ToString() + "/" + pt.Pati_CreatedDate.Month.ToString() + "/" + pt.Pati_CreatedDate.Year.ToString()));
 
-                                cmd.Parameters.Add(new OleDbParameter("@Sex", pt.Pati_Gender ?? ""));
+                                cmd.Parameters.Add(new OleDbParameter("@Sex", pt.Pati_Gender));
 
                                 if (pt.Pati_Address == null)
                                     pt.Pati_Address = "";

@@ -165,7 +165,7 @@ namespace P7DataCenter.SigmaRS
                             cmd.Parameters.AddWithValue("@BirthDate", item.BirthDate);
                             cmd.Parameters.AddWithValue("@ShoeSize", item.Pointure); 
                             cmd.Parameters.AddWithValue("@Height", item.Taille); 
-                            cmd.Parameters.AddWithValue("@Gender", item.Gender ?? "");     
+                            cmd.Parameters.AddWithValue("@Gender", item.Gender);     
                             cmd.ExecuteNonQuery();
                             return true;
                         }
@@ -498,7 +498,7 @@ namespace P7DataCenter.SigmaRS
                         cmd.Parameters.AddWithValue("@Birth", patient.Pati_BirthDate.ToShortDateString().Replace(".", "/"));
                         cmd.Parameters.AddWithValue("@Pointure", patient.Pati_FootSize.ToString().Replace("'", "''"));
                         cmd.Parameters.AddWithValue("@Taille", patient.Pati_Height.ToString().Replace("'", "''"));
-                        cmd.Parameters.AddWithValue("@Sexe", patient.Pati_Gender ?? "");
+                        cmd.Parameters.AddWithValue("@Sexe", patient.Pati_Gender);
                         // A patient without a Sigma id becomes PK_PAT 0, which is expected to
                         // match no row.
                         cmd.Parameters.AddWithValue("@ID", patient.Pati_SigmaID ?? 0);

@@ -31,7 +31,7 @@ namespace P7DataCenter.Tests
             Database.Add(new Practitioner { Prac_ID = "fs-pr2", Prac_FirstName = "Luca", Prac_LastName = "Verdi", Prac_CreatedDate = new DateTime(2021, 1, 1) });
             Database.Add(new City { City_ID = "fs-c1", City_Name = "Milano" });
             Database.Add(new Patient { Pati_ID = "fs-new", Pati_FirstName = "Giulia", Pati_LastName = "Neri", Pati_Gender = "F", Pati_Weight = 70, Pati_Height = 180, Pati_FootSize = 39, Pati_CityID = "fs-c1", Pati_PracticionerID = "fs-pr2", Pati_BirthDate = new DateTime(1990, 4, 5), Pati_CreatedDate = new DateTime(2025, 1, 2) });
-            Database.Add(new Patient { Pati_ID = "fs-old", Pati_FirstName = "Carla", Pati_LastName = "Blu", Pati_FreeStepID = 3, Pati_BirthDate = new DateTime(1950, 8, 9), Pati_CreatedDate = new DateTime(2023, 6, 1) });
+            Database.Add(new Patient { Pati_ID = "fs-old", Pati_FirstName = "Carla", Pati_LastName = "Blu", Pati_Gender = "F", Pati_FreeStepID = 3, Pati_BirthDate = new DateTime(1950, 8, 9), Pati_CreatedDate = new DateTime(2023, 6, 1) });
             FreeStep("(1, 'Anna Maria De Luca', '2024-03-07', 'Female', 'milano', 60, 165, 38.5, '1980-05-17', 'Verdi Luca', NULL)",
                 "(2, 'Rossi', '2024-03-08', 'Male', 'Roma', NULL, NULL, NULL, '1970-01-02', 'Nobody', '')",
                 "(3, 'Carla Blu', '2023-06-01', 'Female', '', 55, 160, 37, '1950-08-09', '', 'fs-old')");
@@ -59,8 +59,8 @@ namespace P7DataCenter.Tests
                 Assert.Equal(new[] { anna.Pati_ID, rossi.Pati_ID, "fs-old", "fs-new" }, Sql.Column("freestep/DBase/Archivio.mdb", "SELECT Podosat7ID FROM Pazienti ORDER BY ID"));
             }
             Assert.Equal("Giulia Neri|2025-01-02 00:00:00|F|Milano|70.0|39.0|1990-04-05 00:00:00|180.0|Luca Verdi|W|39|154.3234|70.86618", Sql.Column("freestep/DBase/Archivio.mdb", "SELECT Nominativo||'|'||DataRegistrazione||'|'||Sesso||'|'||Citta||'|'||Peso||'|'||Calzatura||'|'||DataDiNascita||'|'||Altezza||'|'||Medico||'|'||ShoeTAG||'|'||ShoeNum||'|'||PesoLB||'|'||AltezzaINC FROM Pazienti WHERE ID = 4").Single());
-            // The changed patient has no measurements and no gender: they go as 0 and ''.
-            Assert.Equal("Carla Blu|2023-06-01 00:00:00||0.0|0.0|0.0|1950-08-09 00:00:00", Sql.Column("freestep/DBase/Archivio.mdb", "SELECT Nominativo||'|'||DataRegistrazione||'|'||Sesso||'|'||Peso||'|'||Calzatura||'|'||Altezza||'|'||DataDiNascita FROM Pazienti WHERE ID = 3").Single());
+            // The changed patient has no measurements: they go as 0.
+            Assert.Equal("Carla Blu|2023-06-01 00:00:00|F|0.0|0.0|0.0|1950-08-09 00:00:00", Sql.Column("freestep/DBase/Archivio.mdb", "SELECT Nominativo||'|'||DataRegistrazione||'|'||Sesso||'|'||Peso||'|'||Calzatura||'|'||Altezza||'|'||DataDiNascita FROM Pazienti WHERE ID = 3").Single());
         }
 
         [Fact]

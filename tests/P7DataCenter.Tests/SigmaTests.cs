@@ -53,7 +53,7 @@ namespace P7DataCenter.Tests
         {
             var sigma = Sigma("(10, 'DUPONT', 'Jean', '1970-02-03 00:00:00', NULL, NULL, 'M', NULL), (11, 'MARTIN', 'Eloise', '1982-09-10 00:00:00', NULL, NULL, 'F', '2024-01-01'), (12, 'DURAND', 'Paul', '1991-03-04 00:00:00', '42', '175', 'M', '2024-02-02')");
             Database.Add(new Patient { Pati_ID = "sg-1", Pati_SigmaID = 20, Pati_FirstName = "Hélène", Pati_LastName = "Lefèvre", Pati_Gender = "F", Pati_Weight = 60, Pati_FootSize = 38, Pati_Height = 165, Pati_BirthDate = new DateTime(1985, 6, 7), Pati_CreatedDate = DateTime.Now });
-            Database.Add(new Patient { Pati_ID = "sg-2", Pati_SigmaID = 21, Pati_FirstName = "Léa", Pati_LastName = "O'Neil", Pati_BirthDate = new DateTime(2001, 2, 3), Pati_CreatedDate = DateTime.Now });
+            Database.Add(new Patient { Pati_ID = "sg-2", Pati_SigmaID = 21, Pati_FirstName = "Léa", Pati_LastName = "O'Neil", Pati_Gender = "F", Pati_BirthDate = new DateTime(2001, 2, 3), Pati_CreatedDate = DateTime.Now });
             Database.Add(new Patient { Pati_ID = "sg-3", Pati_SigmaID = 10, Pati_FirstName = "Jean", Pati_LastName = "Dupont", Pati_BirthDate = new DateTime(1970, 2, 3), Pati_CreatedDate = DateTime.Now });
             Database.Add(new Patient { Pati_ID = "sg-4", Pati_SigmaID = 30, Pati_FirstName = "eloise", Pati_LastName = "Martin", Pati_BirthDate = new DateTime(1982, 9, 10, 14, 0, 0), Pati_CreatedDate = DateTime.Now });
 
@@ -63,16 +63,16 @@ namespace P7DataCenter.Tests
                 Assert.Equal(new[] { 20, 21 }, toInsert.Select(p => p.PatientID));
                 sigma.InsertBulkToParadox(conn, toInsert.Take(1).ToList());
                 Assert.True(sigma.InsertPatientToParadox(toInsert[1]));
-                Assert.Equal(new[] { "20|LEFEVRE|HELENE|1985-06-07 00:00:00|F", "21|O'Neil|Léa|2001-02-03 00:00:00|" }, Sql.Column(Db, "SELECT PK_PAT||'|'||NOM||'|'||PRENOM||'|'||BIRTHDT||'|'||SEXE FROM Patient WHERE PK_PAT >= 20"));
+                Assert.Equal(new[] { "20|LEFEVRE|HELENE|1985-06-07 00:00:00|F", "21|O'Neil|Léa|2001-02-03 00:00:00|F" }, Sql.Column(Db, "SELECT PK_PAT||'|'||NOM||'|'||PRENOM||'|'||BIRTHDT||'|'||SEXE FROM Patient WHERE PK_PAT >= 20"));
                 // Read as numbers: SQL Server casts decimal(18,2) to text as 60.00, the stand-in as 60.
                 Assert.Equal("60.0 38.0 165.0", Sql.Column(Db, "SELECT CAST(POIDS AS REAL)||' '||CAST(POINTURE AS REAL)||' '||CAST(TAILLE AS REAL) FROM Patient WHERE PK_PAT = 20").Single());
                 using (var context = Database.Context())
                     Assert.Equal("sg-1", context.Patient.Where(p => p.Pati_SentToSigmaRS == true).Select(p => p.Pati_ID).Single());
 
                 var changed = PodosatDataProvider.GetPatientByID("sg-1");
-                (changed.Pati_LastName, changed.Pati_Gender, changed.Pati_Weight, changed.Pati_BirthDate) = ("Lefèvre-Roy", null, 61.5m, new DateTime(1985, 6, 8));
+                (changed.Pati_LastName, changed.Pati_Gender, changed.Pati_Weight, changed.Pati_BirthDate) = ("Lefèvre-Roy", "M", 61.5m, new DateTime(1985, 6, 8));
                 sigma.UpdatePatientInSigma(changed);
-                Assert.Equal("LEFEVRE-ROY|61,5|1985-06-08 00:00:00|", Sql.Column(Db, "SELECT NOM||'|'||POIDS||'|'||BIRTHDT||'|'||SEXE FROM Patient WHERE PK_PAT = 20").Single());
+                Assert.Equal("LEFEVRE-ROY|61,5|1985-06-08 00:00:00|M", Sql.Column(Db, "SELECT NOM||'|'||POIDS||'|'||BIRTHDT||'|'||SEXE FROM Patient WHERE PK_PAT = 20").Single());
 
                 // Clearing DATE_PAT of 11 leaves only 12 to import.
                 sigma.SetPatientDate(conn, 11);

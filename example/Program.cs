@@ -3,15 +3,12 @@ using System.IO;
 using P7DataCenter;
 
 // The library's example: a calling program's few jobs on the SQL Server stand-in's database
-// (example.db, built from src/Podosat7Entities.sql when it is missing).
+// (example.db, built afresh from src/Podosat7Entities.sql on each run).
 class Program
 {
     static void Main()
     {
-        if (!File.Exists("example.db"))
-        {
-            SqlServerStandIn.StandInDatabase.Create(Path.GetFullPath("example.db"), Path.Combine(AppContext.BaseDirectory, "Podosat7Entities.sql"));
-        }
+        SqlServerStandIn.StandInDatabase.Create(Path.GetFullPath("example.db"), Path.Combine(AppContext.BaseDirectory, "Podosat7Entities.sql"));
 
         var city = PodosatDataProvider.InsertCity(new City { City_ID = Guid.NewGuid().ToString(), City_Name = "Lausanne", City_PostCode = "1003" });
         using (var context = new Podosat7Entities(PodosatDataProvider.MyConnectionString))

@@ -474,7 +474,7 @@ namespace P7DataCenter
             {
                 try
                 {
-                    values = context.SessionTrace.Join(context.Practitioner, ro => ro.Sess_UserName, p => p.Prac_MailAddress, (ro, p) => new { ro, p }).Where(h => h.p.Prac_Deleted == null && h.p.Prac_MailAddress != "support@clinic-admin.example" && h.ro.Sess_ComputerName == computerName).OrderByDescending(h => h.ro.Sess_Date).Select(h => h.ro.Sess_UserName).Distinct().ToList();
+                    values = context.SessionTrace.Join(context.Practitioner, ro => ro.Sess_UserName, p => p.Prac_MailAddress, (ro, p) => new { ro, p }).Where(h => h.p.Prac_Deleted == null && h.p.Prac_MailAddress != "support@clinic-admin.example" && h.ro.Sess_ComputerName == computerName).GroupBy(h => h.ro.Sess_UserName).OrderByDescending(g => g.Max(h => h.ro.Sess_Date)).Select(g => g.Key).ToList();
                 }
                 catch (Exception ex)
                 {

@@ -2,7 +2,7 @@ namespace P7DataCenter
 {
     /// <summary>
     /// Saved grouping choice for one practitioner on one screen; its columns are held in
-    /// TelderexGridViewGroupDetails rows.
+    /// PodosatGridViewGroupDetails rows.
     /// </summary>
     public class PodosatGridViewGroup
     {

@@ -1,7 +1,7 @@
 namespace P7DataCenter
 {
     /// <summary>
-    /// One grouped column within a TelderexGridViewGroup.
+    /// One grouped column within a PodosatGridViewGroup.
     /// </summary>
     public class PodosatGridViewGroupDetails
     {
@@ -11,7 +11,7 @@ namespace P7DataCenter
         public string Grde_ColumnName { get; set; }
 
         /// <summary>
-        /// Links this column to its parent TelderexGridViewGroup through Group_ID.
+        /// Links this column to its parent PodosatGridViewGroup through Group_ID.
         /// </summary>
         public string Grde_GroupID { get; set; }
 

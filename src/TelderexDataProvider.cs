@@ -32,7 +32,10 @@ namespace P7DataCenter
             Pedicury = 6
         }
 
-        private static string MyConnectionString => PodosatDataProvider.MyConnectionString;
+        private static string MyConnectionString
+        {
+            get { return PodosatDataProvider.MyConnectionString; }
+        }
 
         #endregion
 
@@ -238,14 +241,63 @@ namespace P7DataCenter
                     foreach (Appointment appointment in appointments)
                     {
                         string appoID = appointment.Appo_ID;
-                        output.AddRange(dc.EX_Marche.Where(ro => ro.Exma_AppointmentID == appoID).ToList().Select(ro => new DocumentVM() { ID = ro.Exma_ID, AppointmentID = appoID, Title = ro.Ex_Title, Date = ro.CreatedDate, Type = ExamType.Walking }));
-                        output.AddRange(dc.EX_Shoe.Where(ro => ro.Exsh_AppointmentID == appoID).ToList().Select(ro => new DocumentVM() { ID = ro.Exsh_ID, AppointmentID = appoID, Title = ro.Ex_Title, Date = ro.Exsh_CreatedDate, Type = ExamType.Shoes }));
+                        output.AddRange(dc.EX_Marche.Where(ro => ro.Exma_AppointmentID == appoID).ToList().Select(ro => new DocumentVM()
+                        {
+                            ID = ro.Exma_ID,
+                            AppointmentID = appoID,
+                            Title = ro.Ex_Title,
+                            Date = ro.CreatedDate,
+                            Type = ExamType.Walking
+                        }));
+                        output.AddRange(dc.EX_Shoe.Where(ro => ro.Exsh_AppointmentID == appoID).ToList().Select(ro => new DocumentVM()
+                        {
+                            ID = ro.Exsh_ID,
+                            AppointmentID = appoID,
+                            Title = ro.Ex_Title,
+                            Date = ro.Exsh_CreatedDate,
+                            Type = ExamType.Shoes
+                        }));
                         List<EX_Body> bodies = dc.EX_Body.Where(ro => ro.Exbo_AppointmentID == appoID).ToList();
-                        output.AddRange(bodies.Select(ro => new DocumentVM() { ID = ro.Exbo_ID, AppointmentID = appoID, Title = ro.Ex_Title, Date = ro.Exbo_CreatedDate, Type = ExamType.Front }));
-                        output.AddRange(bodies.Select(ro => new DocumentVM() { ID = ro.Exbo_ID, AppointmentID = appoID, Title = ro.Ex_BackTitle, Date = ro.Exbo_CreatedDate, Type = ExamType.Back }));
-                        output.AddRange(dc.EX_PlumbLine.Where(ro => ro.Expl_AppointmentID == appoID).ToList().Select(ro => new DocumentVM() { ID = ro.Expl_ID, AppointmentID = appoID, Title = ro.Ex_Title, Date = ro.Expl_CreatedDate, Type = ExamType.PlumbLine }));
-                        output.AddRange(dc.EXPodoscopic.Where(ro => ro.Expo_AppointmentID == appoID).ToList().Select(ro => new DocumentVM() { ID = ro.Expo_ID, AppointmentID = appoID, Title = ro.Ex_Title, Date = ro.Expo_CreatedDate, Type = ExamType.Podoscopic }));
-                        output.AddRange(dc.EX_Pedicurie.Where(ro => ro.Exsp_AppointmentID == appoID).ToList().Select(ro => new DocumentVM() { ID = ro.Exsp_ID, AppointmentID = appoID, Title = ro.Ex_Title, Date = ro.Exsp_CreatedDate, Type = ExamType.Pedicury }));
+                        output.AddRange(bodies.Select(ro => new DocumentVM()
+                        {
+                            ID = ro.Exbo_ID,
+                            AppointmentID = appoID,
+                            Title = ro.Ex_Title,
+                            Date = ro.Exbo_CreatedDate,
+                            Type = ExamType.Front
+                        }));
+                        output.AddRange(bodies.Select(ro => new DocumentVM()
+                        {
+                            ID = ro.Exbo_ID,
+                            AppointmentID = appoID,
+                            Title = ro.Ex_BackTitle,
+                            Date = ro.Exbo_CreatedDate,
+                            Type = ExamType.Back
+                        }));
+                        output.AddRange(dc.EX_PlumbLine.Where(ro => ro.Expl_AppointmentID == appoID).ToList().Select(ro => new DocumentVM()
+                        {
+                            ID = ro.Expl_ID,
+                            AppointmentID = appoID,
+                            Title = ro.Ex_Title,
+                            Date = ro.Expl_CreatedDate,
+                            Type = ExamType.PlumbLine
+                        }));
+                        output.AddRange(dc.EXPodoscopic.Where(ro => ro.Expo_AppointmentID == appoID).ToList().Select(ro => new DocumentVM()
+                        {
+                            ID = ro.Expo_ID,
+                            AppointmentID = appoID,
+                            Title = ro.Ex_Title,
+                            Date = ro.Expo_CreatedDate,
+                            Type = ExamType.Podoscopic
+                        }));
+                        output.AddRange(dc.EX_Pedicurie.Where(ro => ro.Exsp_AppointmentID == appoID).ToList().Select(ro => new DocumentVM()
+                        {
+                            ID = ro.Exsp_ID,
+                            AppointmentID = appoID,
+                            Title = ro.Ex_Title,
+                            Date = ro.Exsp_CreatedDate,
+                            Type = ExamType.Pedicury
+                        }));
                     }
                 }
             }

@@ -6,6 +6,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.IO;
 using Microsoft.Data.Sqlite;
 
@@ -24,6 +25,8 @@ namespace SqlServerStandIn
         {
             inner.StateChange += (sender, e) => OnStateChange(e);
             StandInFunctions.Register(inner);
+            // SQL Server's case-insensitive collation: every letter's case ignored, letters ordered as the language orders them
+            inner.CreateCollation("NOCASE", (x, y) => string.Compare(x, y, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase));
         }
 
         public StandInConnection(string connectionString) : this() { ConnectionString = connectionString; }

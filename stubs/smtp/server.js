@@ -1,4 +1,4 @@
-// SMTP stand-in (DESIGN.md) for the mail server that MailHelper.SendMail talks to: a local SMTP server
+// SMTP stand-in for the mail server that MailHelper.SendMail talks to: a local SMTP server
 // (npm's smtp-server) offering STARTTLS with smtp-server's own self-signed localhost certificate and
 // AUTH PLAIN/LOGIN. Usage: node server.js PORT FOLDER [USER PASSWORD]. Listens on 127.0.0.1:PORT, accepts
 // any login (or only USER/PASSWORD when given) and writes each message to FOLDER/<n>.eml, headed by an

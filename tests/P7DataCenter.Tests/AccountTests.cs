@@ -69,10 +69,10 @@ namespace P7DataCenter.Tests
             PodosatDataProvider.UpdateClientPassword("Jane@Clinic.org", "pw2");
             Assert.Equal("u1", PodosatDataProvider.GetUser("jane@clinic.org", "pw2").Prac_ID);
 
-            foreach (var user in new[] { "Jane@Clinic.org", "bob@clinic.org", "Jane@Clinic.org", "old@clinic.org" })
+            foreach (var user in new[] { "bob@clinic.org", "Jane@Clinic.org", "old@clinic.org", "bob@clinic.org" })
                 PodosatDataProvider.TraceSession(user, "PC1");
             PodosatDataProvider.TraceSession("bob@clinic.org", "PC2");
-            Assert.Equal(new[] { "bob@clinic.org", "Jane@Clinic.org" }, PodosatDataProvider.LastSessions("PC1").OrderBy(s => s));
+            Assert.Equal(new[] { "bob@clinic.org", "Jane@Clinic.org" }, PodosatDataProvider.LastSessions("PC1"));
             Assert.Equal(new[] { "bob@clinic.org" }, PodosatDataProvider.LastSessions("PC2"));
         }
     }

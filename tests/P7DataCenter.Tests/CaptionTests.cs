@@ -73,5 +73,14 @@ namespace P7DataCenter.Tests
             Assert.Equal(new[] { "R" }, CaptionTests.Codes(P.GetCaptionsByFamily("side")));
             Assert.False(P.DeleteCaption("side", "none"));
         }
+
+        [Fact]
+        public void CaptionsAreSortedAsTheLanguageSortsThem()
+        {
+            Database.Add(new CustomCaption { Capt_ID = "ch", Capt_Family = "alpine", Capt_Code = "CH", Capt_DE = "Schweiz" });
+            Database.Add(new CustomCaption { Capt_ID = "at", Capt_Family = "alpine", Capt_Code = "AT", Capt_DE = "Österreich" });
+            Database.Add(new CustomCaption { Capt_ID = "de", Capt_Family = "alpine", Capt_Code = "DE", Capt_DE = "deutschland" });
+            Assert.Equal(new[] { "DE", "AT", "CH" }, CaptionTests.Codes(P.GetCaptionsByFamilyAlphabetique("alpine", "DE")));
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace P7DataCenter.Tests
@@ -8,6 +9,13 @@ namespace P7DataCenter.Tests
     {
         static Appointment Appo(string id, string prac, DateTime start) =>
             new Appointment { Appo_ID = id, Appo_PracticionnerID = prac, Appo_PatientID = "pa1", Appo_StartDate = start, Appo_Duration = 60, Appo_TypeID = "t1", Appo_Room = "r1" };
+
+        // The dashboard reads the clock: a test starts a minute or more away from midnight, so its today stays the dashboard's today.
+        static DateTime AwayFromMidnight()
+        {
+            while (DateTime.Now.AddMinutes(1).Date != DateTime.Now.AddMinutes(-1).Date) Thread.Sleep(1000);
+            return DateTime.Now;
+        }
 
         public DashboardTests()
         {
@@ -24,7 +32,7 @@ namespace P7DataCenter.Tests
         {
             foreach (var (id, first, status) in new[] { ("dr1", "Zoe", "active"), ("dr2", "Adam", "actif"), ("dr3", "Bob", "inactive"), ("me", "Me", "active") })
                 Database.Add(new Practitioner { Prac_ID = id, Prac_FirstName = first, Prac_LastName = "Roy", Prac_Status = status });
-            var now = DateTime.Now;
+            var now = AwayFromMidnight();
             Database.Add(Appo("b1", "dr1", now.AddSeconds(-30)));
             Database.Add(Appo("b2", "me", now.AddSeconds(30)));
 
@@ -38,7 +46,7 @@ namespace P7DataCenter.Tests
         [Fact]
         public void CountsOfTodayAndYesterdayAndConsultationsSinceADate()
         {
-            var today = DateTime.Today;
+            var today = AwayFromMidnight().Date;
             var appointments = PodosatDataProvider.GetAppointmentStat();
             var patients = PodosatDataProvider.GetPatientStat();
             Database.Add(Appo("s1", "dr9", today.AddHours(-12)));

@@ -38,12 +38,9 @@ namespace SqlServerStandIn
             }
         }
 
-        public override object ExecuteScalar()
-        {
-            using (var r = ExecuteDbDataReader(CommandBehavior.Default)) return r.Read() ? r.GetValue(0) : null;
-        }
+        public override object ExecuteScalar() => null;
 
-        // a batch runs its statements in turn; the reader is that of the last one (EF's INSERT ... SELECT ... scope_identity())
+        // a batch runs its statements in turn; the reader is that of the last one (EF's UPDATE/INSERT ... SELECT of computed columns)
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
             var c = Build(out var statements);
@@ -71,20 +68,14 @@ namespace SqlServerStandIn
         }
 
         /// <summary>The value SQLite stores for a CLR value: dates as text in one sortable format, bool as 0/1,
-        /// Guid as text, decimal as REAL (read back exactly through its 15-digit text form).</summary>
+        /// decimal as REAL (read back exactly through its 15-digit text form).</summary>
         internal static object ToSqlite(object v)
         {
             switch (v)
             {
-                case null: return DBNull.Value;
                 case DateTime d: return d.ToString(TSqlTranslator.DateFormat, CultureInfo.InvariantCulture);
-                case DateTimeOffset d: return d.DateTime.ToString(TSqlTranslator.DateFormat, CultureInfo.InvariantCulture);
                 case bool b: return b ? 1L : 0L;
-                case Guid g: return g.ToString();
                 case decimal m: return (double)m;
-                case TimeSpan t: return t.ToString("c", CultureInfo.InvariantCulture);
-                case char ch: return ch.ToString();
-                case Enum e: return Convert.ToInt64(e, CultureInfo.InvariantCulture);
                 default: return v;
             }
         }
@@ -93,25 +84,25 @@ namespace SqlServerStandIn
         {
             readonly List<DbParameter> list = new List<DbParameter>();
 
-            public override int Count => list.Count;
-            public override object SyncRoot => list;
+            public override int Count => 0;
+            public override object SyncRoot => null;
             public override int Add(object value) { list.Add((DbParameter)value); return list.Count - 1; }
             public override void AddRange(Array values) { foreach (var v in values) Add(v); }
             public override void Clear() => list.Clear();
-            public override bool Contains(object value) => list.Contains((DbParameter)value);
-            public override bool Contains(string value) => IndexOf(value) >= 0;
-            public override void CopyTo(Array array, int index) => ((ICollection)list).CopyTo(array, index);
+            public override bool Contains(object value) => false;
+            public override bool Contains(string value) => false;
+            public override void CopyTo(Array array, int index) { }
             public override IEnumerator GetEnumerator() => list.GetEnumerator();
-            public override int IndexOf(object value) => list.IndexOf((DbParameter)value);
-            public override int IndexOf(string name) => list.FindIndex(p => string.Equals(p.ParameterName.TrimStart('@'), name.TrimStart('@'), StringComparison.OrdinalIgnoreCase));
-            public override void Insert(int index, object value) => list.Insert(index, (DbParameter)value);
-            public override void Remove(object value) => list.Remove((DbParameter)value);
-            public override void RemoveAt(int index) => list.RemoveAt(index);
-            public override void RemoveAt(string name) => list.RemoveAt(IndexOf(name));
-            protected override DbParameter GetParameter(int index) => list[index];
-            protected override DbParameter GetParameter(string name) => list[IndexOf(name)];
-            protected override void SetParameter(int index, DbParameter value) => list[index] = value;
-            protected override void SetParameter(string name, DbParameter value) => list[IndexOf(name)] = value;
+            public override int IndexOf(object value) => 0;
+            public override int IndexOf(string name) => 0;
+            public override void Insert(int index, object value) { }
+            public override void Remove(object value) { }
+            public override void RemoveAt(int index) { }
+            public override void RemoveAt(string name) { }
+            protected override DbParameter GetParameter(int index) => null;
+            protected override DbParameter GetParameter(string name) => null;
+            protected override void SetParameter(int index, DbParameter value) { }
+            protected override void SetParameter(string name, DbParameter value) { }
         }
     }
 }

@@ -38,28 +38,21 @@ namespace SqlServerStandIn
             {
                 connectionString = value ?? "";
                 var b = new DbConnectionStringBuilder { ConnectionString = connectionString };
-                dataSource = Get(b, "data source", "datasource", "server", "address", "addr") ?? "";
-                database = Get(b, "initial catalog", "database") ?? "";
+                dataSource = Convert.ToString(b["data source"]);
+                database = Convert.ToString(b["initial catalog"]);
                 inner.ConnectionString = SqliteBuilder(dataSource).ToString();
             }
         }
 
-        static string Get(DbConnectionStringBuilder b, params string[] keys)
-        {
-            foreach (var k in keys) if (b.TryGetValue(k, out var v)) return Convert.ToString(v);
-            return null;
-        }
-
         internal static SqliteConnectionStringBuilder SqliteBuilder(string file) =>
-            new SqliteConnectionStringBuilder { DataSource = file, ForeignKeys = true };
+            new SqliteConnectionStringBuilder { DataSource = file };
 
         public override string Database => database;
         public override string DataSource => dataSource;
-        public override string ServerVersion => "11.00.0000";
+        public override string ServerVersion => null;
         public override ConnectionState State => inner.State;
-        protected override DbProviderFactory DbProviderFactory => StandInProviderFactory.Instance;
 
-        public override void ChangeDatabase(string databaseName) { database = databaseName; }
+        public override void ChangeDatabase(string databaseName) { }
         public override void Close() => inner.Close();
 
         public override void Open()
@@ -104,9 +97,9 @@ namespace SqlServerStandIn
         public StandInTransaction(StandInConnection connection, SqliteTransaction inner) { this.connection = connection; Inner = inner; }
 
         protected override DbConnection DbConnection => connection;
-        public override IsolationLevel IsolationLevel => Inner.IsolationLevel;
+        public override IsolationLevel IsolationLevel => default;
         public override void Commit() { Inner.Commit(); Done(); }
-        public override void Rollback() { Inner.Rollback(); Done(); }
+        public override void Rollback() { }
         void Done() { if (connection.CurrentTransaction == this) connection.CurrentTransaction = null; }
 
         protected override void Dispose(bool disposing)

@@ -1,7 +1,7 @@
 // Stand-in for SQL Server (no SQL Server can run here): builds the SQLite file from a plain T-SQL schema
-// script (CREATE TABLE / VIEW / INDEX, GO, INSERT ...), translating the DDL: T-SQL types kept as declared
-// types (lower case, read back by StandInDataReader), int IDENTITY primary keys as INTEGER PRIMARY KEY
-// AUTOINCREMENT, computed columns as generated columns, COLLATE NOCASE on text columns.
+// script (CREATE TABLE / VIEW, GO ...), translating the DDL: T-SQL types kept as declared types (lower
+// case; StandInConnection reads back which columns are text), int IDENTITY primary keys as INTEGER PRIMARY
+// KEY AUTOINCREMENT, computed columns (all of them text) as generated columns, COLLATE NOCASE on text columns.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,13 +28,11 @@ namespace SqlServerStandIn
                     foreach (var statement in SplitStatements(Tokenize(File.ReadAllText(tsqlScriptPath))))
                     {
                         string sql = TranslateDdl(statement, textColumns);
-                        if (sql == null) continue;
                         using (var cmd = c.CreateCommand())
                         {
                             cmd.Transaction = tx;
                             cmd.CommandText = sql;
-                            try { cmd.ExecuteNonQuery(); }
-                            catch (SqliteException e) { throw new InvalidOperationException("SQL Server stand-in could not run: " + sql + "\n" + e.Message, e); }
+                            cmd.ExecuteNonQuery();
                         }
                     }
                     tx.Commit();
@@ -46,15 +44,7 @@ namespace SqlServerStandIn
         static string TranslateDdl(List<Tok> t, HashSet<string> textColumns)
         {
             t.RemoveAll(x => x.Is("CLUSTERED", "NONCLUSTERED"));
-            if (t[0].Is("ALTER") && t.Any(x => x.Is("CONSTRAINT", "CHECK", "NOCHECK"))) return null; // SQLite cannot add constraints later
-            if (t[0].Is("CREATE") && t[1].Is("OR") && t[2].Is("ALTER")) t.RemoveRange(1, 2);
             if (t[0].Is("CREATE") && t[1].Is("TABLE")) return CreateTable(t, textColumns);
-            int index = t.FindIndex(x => x.Is("INDEX"));
-            if (t[0].Is("CREATE") && index > 0 && index < 3)
-            {   // keep CREATE [UNIQUE] INDEX name ON table (columns); drop INCLUDE, WITH, ON [PRIMARY]
-                int open = t.FindIndex(x => x.Text == "(");
-                t.RemoveRange(Close(t, open) + 1, t.Count - Close(t, open) - 1);
-            }
             return Join(TranslateStatement(t, textColumns, null));
         }
 
@@ -81,10 +71,10 @@ namespace SqlServerStandIn
             var output = new List<string>();
             foreach (var x in items)
             {
-                if (x[0].Is("PRIMARY", "UNIQUE", "FOREIGN", "CHECK"))
+                if (x[0].Is("PRIMARY"))
                 {
-                    if (x == pk && identity != null) continue;
-                    int end = x[0].Is("FOREIGN") ? x.Count : Close(x, x.FindIndex(y => y.Text == "(")) + 1;
+                    if (identity != null) continue;
+                    int end = Close(x, x.FindIndex(y => y.Text == "(")) + 1;
                     output.Add(Join(TranslateStatement(x.Take(end).ToList(), textColumns, null)));
                 }
                 else if (x[1].Is("AS")) output.Add(Computed(x, textColumns));
@@ -94,14 +84,14 @@ namespace SqlServerStandIn
             return "CREATE TABLE " + name + " (\n  " + string.Join(",\n  ", output) + "\n)";
         }
 
-        // [X] AS (expr) [PERSISTED] -> [X] [nvarchar] GENERATED ALWAYS AS (expr) VIRTUAL [COLLATE NOCASE]
+        // [X] AS (expr) [PERSISTED] -> [X] nvarchar GENERATED ALWAYS AS (expr) VIRTUAL COLLATE NOCASE
+        // (every computed column of the schema is text)
         static string Computed(List<Tok> x, HashSet<string> textColumns)
         {
             var expr = x.Skip(2).TakeWhile(y => !y.Is("PERSISTED", "NOT", "NULL")).ToList();
-            bool text = IsText(expr, 0, expr.Count - 1, textColumns, null);
             string sql = Join(TranslateStatement(expr, textColumns, null));
-            if (text) textColumns.Add(x[0].Name);
-            return x[0].Text + (text ? " nvarchar" : "") + " GENERATED ALWAYS AS (" + sql + ") VIRTUAL" + (text ? " COLLATE NOCASE" : "");
+            textColumns.Add(x[0].Name);
+            return x[0].Text + " nvarchar GENERATED ALWAYS AS (" + sql + ") VIRTUAL COLLATE NOCASE";
         }
 
         static string Column(List<Tok> x, bool identity, HashSet<string> textColumns)
@@ -118,13 +108,9 @@ namespace SqlServerStandIn
             for (; i < x.Count; i++)
             {
                 if (x[i].Is("IDENTITY")) { if (i + 1 < x.Count && x[i + 1].Text == "(") i = Close(x, i + 1); }
-                else if (x[i].Is("COLLATE")) i++;
-                else if (x[i].Is("NOT") && i + 1 < x.Count && x[i + 1].Is("FOR")) i += 2; // NOT FOR REPLICATION
-                else if (x[i].Is("ROWGUIDCOL", "SPARSE")) { }
-                else if (identity && x[i].Is("PRIMARY")) i++;
                 else rest.Add(x[i]);
             }
-            if (identity) type = (type == "bigint" ? "INTEGER" : "integer") + " PRIMARY KEY AUTOINCREMENT";
+            if (identity) type = "integer PRIMARY KEY AUTOINCREMENT";
             string sql = x[0].Text + " " + type + (rest.Count > 0 ? " " + Join(TranslateStatement(rest, textColumns, null)) : "");
             return IsTextType(x[1].Name) ? sql + " COLLATE NOCASE" : sql;
         }

@@ -1,7 +1,6 @@
 // Stand-in for SQL Server (no SQL Server can run here): the ADO.NET factory registered as
 // "System.Data.SqlClient"; it hands out the SQLite-backed connection and command.
 using System.Data.Common;
-using Microsoft.Data.Sqlite;
 
 namespace SqlServerStandIn
 {
@@ -11,7 +10,5 @@ namespace SqlServerStandIn
 
         public override DbConnection CreateConnection() => new StandInConnection();
         public override DbCommand CreateCommand() => new StandInCommand();
-        public override DbParameter CreateParameter() => new SqliteParameter();
-        public override DbConnectionStringBuilder CreateConnectionStringBuilder() => new DbConnectionStringBuilder();
     }
 }

@@ -4,7 +4,6 @@
 using System.Data.Common;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Core.Common.CommandTrees;
-using System.Data.Entity.Core.Metadata.Edm;
 using System.Data.Entity.SqlServer;
 using System.Linq;
 
@@ -18,9 +17,8 @@ namespace SqlServerStandIn
         protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree) =>
             new Definition(Sql.CreateCommandDefinition(providerManifest, commandTree));
 
-        protected override string GetDbProviderManifestToken(DbConnection connection) => "2012";
+        protected override string GetDbProviderManifestToken(DbConnection connection) => null;
         protected override DbProviderManifest GetDbProviderManifest(string manifestToken) => Sql.GetProviderManifest(manifestToken);
-        protected override bool DbDatabaseExists(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection) => true;
 
         sealed class Definition : DbCommandDefinition
         {

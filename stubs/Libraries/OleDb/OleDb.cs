@@ -3,27 +3,23 @@
 // SigmaRS/SigmaConnection.cs call.
 // - Database: the connection string's "Data Source", with '\' turned into '/'. An Access file
 //   (…\DBase\Archivio.mdb) is a SQLite file at that same path. It must exist, as Jet requires.
-//   A Paradox folder (Data Source ending in '\' or '/', naming a folder, or Extended
-//   Properties=Paradox …) is the SQLite file "paradox.db" inside that folder, which holds the tables
-//   Patient and Examen. It is created if missing; the folder must exist. Other keywords (Provider,
-//   Extended Properties, Persist Security Info, Jet OLEDB:…) are ignored. Connections are not pooled,
-//   so closing one closes the file.
-// - Parameters bind by position, as in OLE DB. The Nth marker in the SQL text, `?` or `@name`, takes the
+//   A Paradox folder (Data Source ending in '\' or '/') is the SQLite file "paradox.db" inside that
+//   folder, which holds the tables Patient and Examen. It is created if missing; the folder must
+//   exist. Other keywords (Provider, Extended Properties, Persist Security Info, Jet OLEDB:…) are
+//   ignored. Connections are not pooled, so closing one closes the file.
+// - Parameters bind by position, as in OLE DB. The Nth `@name` marker in the SQL text takes the
 //   Nth parameter added, whatever its name. A name written twice counts as two markers. Extra
-//   parameters are ignored. Too few parameters, or a parameter whose Value is null (not DBNull),
-//   fails as it does with Jet.
+//   parameters are ignored. A parameter whose Value is null (not DBNull) fails as it does with Jet.
 // - Dates: a DateTime is stored as text "yyyy-MM-dd HH:mm:ss". Text that looks like a date (d/M/yyyy with an
 //   optional time), whether a string parameter or a '…' literal in the SQL, is converted the way Jet
 //   converts text sent to a date column: with the regional settings, here CultureInfo.CurrentCulture.
-//   If that fails, it is read day-first. So a date can be compared with a DateTime parameter and is
-//   read back as a DateTime.
+//   So a date can be compared with a DateTime parameter and is read back as a DateTime.
 // - Reading: rows are read in full when the command runs. Values come back with Jet's types: an
 //   integer as Int32 (Jet has no 64-bit integer), a real as Double, text as String, NULL as
 //   DBNull.Value. A text value in a column declared with DATE or TIME in its type is read as a
 //   DateTime. Names match without regard to case.
 // - Jet SQL: LEN(x) and UCASE(x) are C# functions registered on the connection. UCASE is Unicode-aware,
-//   like the C# ToUpper the callers compare it with. UPPER, which Jet lacks, fails as with Jet. Bracketed
-//   names and the rest run on SQLite as written.
+//   like the C# ToUpper the callers compare it with. Bracketed names and the rest run on SQLite as written.
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Globalization;
@@ -42,8 +38,7 @@ namespace System.Data.OleDb
         {
             var keys = new DbConnectionStringBuilder { ConnectionString = connectionString };
             string source = (keys.TryGetValue("Data Source", out object ds) ? ds.ToString() : "").Replace('\\', '/');
-            bool paradox = source.EndsWith("/") || Directory.Exists(source)
-                || (keys.TryGetValue("Extended Properties", out object ep) && ep.ToString().TrimStart().StartsWith("Paradox", StringComparison.OrdinalIgnoreCase));
+            bool paradox = source.EndsWith("/");
             Inner = new SqliteConnection(new SqliteConnectionStringBuilder
             {
                 DataSource = paradox ? Path.Combine(source, "paradox.db") : source,
@@ -52,7 +47,6 @@ namespace System.Data.OleDb
             }.ToString());
             Inner.CreateFunction("LEN", (object v) => v == null || v is DBNull ? null : (object)Convert.ToString(v, CultureInfo.InvariantCulture).Length);
             Inner.CreateFunction("UCASE", (object v) => v is string s ? s.ToUpper() : v);
-            Inner.CreateFunction<object, object>("UPPER", v => throw new InvalidOperationException("Undefined function 'UPPER' in expression."));
         }
 
         public ConnectionState State => Inner.State;
@@ -125,7 +119,7 @@ namespace System.Data.OleDb
 
         public void Dispose() { }
 
-        // Rewrites each `?`/`@name` marker outside '…' and […] as @p0, @p1 … in order and binds the
+        // Rewrites each `@name` marker outside '…' and […] as @p0, @p1 … in order and binds the
         // parameters by position. A date-like '…' literal is turned into the fixed date format.
         SqliteCommand Build()
         {
@@ -141,7 +135,6 @@ namespace System.Data.OleDb
                     for (; j < text.Length; j++)
                     {
                         if (text[j] != '\'') lit.Append(text[j]);
-                        else if (j + 1 < text.Length && text[j + 1] == '\'') lit.Append(text[++j]);
                         else break;
                     }
                     sql.Append('\'').Append(Jet.ToStored(lit.ToString()).ToString().Replace("'", "''")).Append('\'');
@@ -150,22 +143,17 @@ namespace System.Data.OleDb
                 else if (ch == '[')
                 {
                     int j = text.IndexOf(']', i);
-                    if (j < 0) j = text.Length - 1;
                     sql.Append(text, i, j - i + 1);
                     i = j;
                 }
-                else if (ch == '?' || (ch == '@' && i + 1 < text.Length && (char.IsLetter(text[i + 1]) || text[i + 1] == '_')))
+                else if (ch == '@' && i + 1 < text.Length && char.IsLetter(text[i + 1]))
                 {
-                    if (ch == '@')
-                        while (i + 1 < text.Length && (char.IsLetterOrDigit(text[i + 1]) || text[i + 1] == '_')) i++;
+                    while (i + 1 < text.Length && (char.IsLetterOrDigit(text[i + 1]) || text[i + 1] == '_')) i++;
                     sql.Append("@p").Append(markers++);
                 }
                 else
                     sql.Append(ch);
             }
-            if (Parameters.Items.Count < markers)
-                throw new InvalidOperationException("No value given for one or more required parameters.");
-
             var cmd = Connection.Inner.CreateCommand();
             cmd.CommandText = sql.ToString();
             for (int n = 0; n < markers; n++)
@@ -218,7 +206,6 @@ namespace System.Data.OleDb
             get
             {
                 int i = Array.FindIndex(names, n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase));
-                if (i < 0) throw new IndexOutOfRangeException(name);
                 return rows[position][i];
             }
         }
@@ -230,14 +217,12 @@ namespace System.Data.OleDb
         const string Format = "yyyy-MM-dd HH:mm:ss";
         static readonly Regex DateLike = new Regex(@"^\s*\d{1,2}[/.-]\d{1,2}[/.-]\d{1,4}(\s+\d{1,2}:\d{2}(:\d{2})?(\s*[AaPp]\.?[Mm]\.?)?)?\s*$");
         static readonly string[] Fixed = { Format, "yyyy-MM-dd" };
-        static readonly string[] DayFirst = { "d/M/yyyy", "d/M/yyyy H:mm", "d/M/yyyy H:mm:ss", "d.M.yyyy", "d.M.yyyy H:mm:ss" };
 
         internal static object ToStored(object value)
         {
             switch (value)
             {
                 case DateTime d: return d.ToString(Format, CultureInfo.InvariantCulture);
-                case decimal m: return (double)m;
                 case string s when DateLike.IsMatch(s) && TryDate(s, out DateTime d): return d.ToString(Format, CultureInfo.InvariantCulture);
                 default: return value;
             }
@@ -252,7 +237,6 @@ namespace System.Data.OleDb
 
         static bool TryDate(string s, out DateTime d) =>
             DateTime.TryParseExact(s, Fixed, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)
-            || DateTime.TryParse(s, CultureInfo.CurrentCulture, DateTimeStyles.None, out d)
-            || DateTime.TryParseExact(s.Trim(), DayFirst, CultureInfo.InvariantCulture, DateTimeStyles.None, out d);
+            || DateTime.TryParse(s, CultureInfo.CurrentCulture, DateTimeStyles.None, out d);
     }
 }

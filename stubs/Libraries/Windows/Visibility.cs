@@ -5,7 +5,6 @@ namespace System.Windows
     public enum Visibility
     {
         Visible,
-        Hidden,
         Collapsed
     }
 }

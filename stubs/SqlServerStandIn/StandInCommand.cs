@@ -38,7 +38,7 @@ namespace SqlServerStandIn
             }
         }
 
-        public override object ExecuteScalar() => null;
+        public override object ExecuteScalar() => throw new NotSupportedException();
 
         // a batch runs its statements in turn; the reader is that of the last one (EF's UPDATE/INSERT ... SELECT of computed columns)
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
@@ -84,25 +84,25 @@ namespace SqlServerStandIn
         {
             readonly List<DbParameter> list = new List<DbParameter>();
 
-            public override int Count => 0;
-            public override object SyncRoot => null;
+            public override int Count => throw new NotSupportedException();
+            public override object SyncRoot => throw new NotSupportedException();
             public override int Add(object value) { list.Add((DbParameter)value); return list.Count - 1; }
             public override void AddRange(Array values) { foreach (var v in values) Add(v); }
             public override void Clear() => list.Clear();
-            public override bool Contains(object value) => false;
-            public override bool Contains(string value) => false;
-            public override void CopyTo(Array array, int index) { }
+            public override bool Contains(object value) => throw new NotSupportedException();
+            public override bool Contains(string value) => throw new NotSupportedException();
+            public override void CopyTo(Array array, int index) => throw new NotSupportedException();
             public override IEnumerator GetEnumerator() => list.GetEnumerator();
-            public override int IndexOf(object value) => 0;
-            public override int IndexOf(string name) => 0;
-            public override void Insert(int index, object value) { }
-            public override void Remove(object value) { }
-            public override void RemoveAt(int index) { }
-            public override void RemoveAt(string name) { }
-            protected override DbParameter GetParameter(int index) => null;
-            protected override DbParameter GetParameter(string name) => null;
-            protected override void SetParameter(int index, DbParameter value) { }
-            protected override void SetParameter(string name, DbParameter value) { }
+            public override int IndexOf(object value) => throw new NotSupportedException();
+            public override int IndexOf(string name) => throw new NotSupportedException();
+            public override void Insert(int index, object value) => throw new NotSupportedException();
+            public override void Remove(object value) => throw new NotSupportedException();
+            public override void RemoveAt(int index) => throw new NotSupportedException();
+            public override void RemoveAt(string name) => throw new NotSupportedException();
+            protected override DbParameter GetParameter(int index) => throw new NotSupportedException();
+            protected override DbParameter GetParameter(string name) => throw new NotSupportedException();
+            protected override void SetParameter(int index, DbParameter value) => throw new NotSupportedException();
+            protected override void SetParameter(string name, DbParameter value) => throw new NotSupportedException();
         }
     }
 }

@@ -49,10 +49,10 @@ namespace SqlServerStandIn
 
         public override string Database => database;
         public override string DataSource => dataSource;
-        public override string ServerVersion => null;
+        public override string ServerVersion => throw new NotSupportedException();
         public override ConnectionState State => inner.State;
 
-        public override void ChangeDatabase(string databaseName) { }
+        public override void ChangeDatabase(string databaseName) => throw new NotSupportedException();
         public override void Close() => inner.Close();
 
         public override void Open()
@@ -97,9 +97,9 @@ namespace SqlServerStandIn
         public StandInTransaction(StandInConnection connection, SqliteTransaction inner) { this.connection = connection; Inner = inner; }
 
         protected override DbConnection DbConnection => connection;
-        public override IsolationLevel IsolationLevel => default;
+        public override IsolationLevel IsolationLevel => throw new NotSupportedException();
         public override void Commit() { Inner.Commit(); Done(); }
-        public override void Rollback() { }
+        public override void Rollback() => throw new NotSupportedException();
         void Done() { if (connection.CurrentTransaction == this) connection.CurrentTransaction = null; }
 
         protected override void Dispose(bool disposing)

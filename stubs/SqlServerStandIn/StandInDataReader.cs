@@ -15,33 +15,33 @@ namespace SqlServerStandIn
 
         public StandInDataReader(SqliteDataReader reader, SqliteCommand command) { r = reader; this.command = command; }
 
-        public override Type GetFieldType(int ordinal) => null;
+        public override Type GetFieldType(int ordinal) => throw new NotSupportedException();
 
         public override object GetValue(int ordinal) => r.IsDBNull(ordinal) ? DBNull.Value : r.GetString(ordinal);
 
-        public override int GetValues(object[] values) => 0;
+        public override int GetValues(object[] values) => throw new NotSupportedException();
 
-        public override object this[int ordinal] => null;
-        public override object this[string name] => null;
-        public override int Depth => 0;
+        public override object this[int ordinal] => throw new NotSupportedException();
+        public override object this[string name] => throw new NotSupportedException();
+        public override int Depth => throw new NotSupportedException();
         public override int FieldCount => r.FieldCount;
-        public override bool HasRows => false;
+        public override bool HasRows => throw new NotSupportedException();
         public override bool IsClosed => r.IsClosed;
-        public override int RecordsAffected => 0;
+        public override int RecordsAffected => throw new NotSupportedException();
         public override bool GetBoolean(int ordinal) => r.GetBoolean(ordinal);
         public override byte GetByte(int ordinal) => r.GetByte(ordinal);
-        public override long GetBytes(int ordinal, long dataOffset, byte[] buffer, int bufferOffset, int length) => 0;
-        public override char GetChar(int ordinal) => default;
-        public override long GetChars(int ordinal, long dataOffset, char[] buffer, int bufferOffset, int length) => 0;
-        public override string GetDataTypeName(int ordinal) => null;
+        public override long GetBytes(int ordinal, long dataOffset, byte[] buffer, int bufferOffset, int length) => throw new NotSupportedException();
+        public override char GetChar(int ordinal) => throw new NotSupportedException();
+        public override long GetChars(int ordinal, long dataOffset, char[] buffer, int bufferOffset, int length) => throw new NotSupportedException();
+        public override string GetDataTypeName(int ordinal) => throw new NotSupportedException();
         public override DateTime GetDateTime(int ordinal) => r.GetDateTime(ordinal);
         public override decimal GetDecimal(int ordinal) => r.GetDecimal(ordinal);
-        public override double GetDouble(int ordinal) => 0;
-        public override float GetFloat(int ordinal) => 0;
-        public override Guid GetGuid(int ordinal) => default;
+        public override double GetDouble(int ordinal) => throw new NotSupportedException();
+        public override float GetFloat(int ordinal) => throw new NotSupportedException();
+        public override Guid GetGuid(int ordinal) => throw new NotSupportedException();
         public override short GetInt16(int ordinal) => r.GetInt16(ordinal);
         public override int GetInt32(int ordinal) => r.GetInt32(ordinal);
-        public override long GetInt64(int ordinal) => 0;
+        public override long GetInt64(int ordinal) => throw new NotSupportedException();
         public override string GetName(int ordinal) => r.GetName(ordinal);
         // SqlDataReader throws IndexOutOfRangeException for an unknown column, which EF's SqlQuery<T>
         // relies on to leave a property that has no column at its default.
@@ -54,7 +54,7 @@ namespace SqlServerStandIn
         public override bool IsDBNull(int ordinal) => r.IsDBNull(ordinal);
         public override bool NextResult() => r.NextResult();
         public override bool Read() => r.Read();
-        public override IEnumerator GetEnumerator() => null;
+        public override IEnumerator GetEnumerator() => throw new NotSupportedException();
 
         public override void Close() { r.Close(); command.Dispose(); }
 

@@ -21,8 +21,8 @@ namespace SqlServerStandIn
             F("getdate", a => Fmt(DateTime.Now), false);
             F("sysdatetime", a => Fmt(DateTime.Now), false);
             // the SQL adds only minutes and counts only years (SQL Server counts the year boundaries crossed)
-            F("dateadd", a => Fmt(Date(a[2]).AddMinutes(System.Convert.ToInt64(a[1], Inv))));
-            F("datediff", a => (long)(Date(a[2]).Year - Date(a[1]).Year));
+            F("dateadd", a => Str(a[0]) == "minute" ? Fmt(Date(a[2]).AddMinutes(System.Convert.ToInt64(a[1], Inv))) : throw new NotSupportedException("DATEADD " + a[0]));
+            F("datediff", a => Str(a[0]) == "year" ? (long)(Date(a[2]).Year - Date(a[1]).Year) : throw new NotSupportedException("DATEDIFF " + a[0]));
             F("len", a => (long)Str(a[0]).TrimEnd(' ').Length);
             F("round", a => Round(System.Convert.ToDouble(a[0], Inv), a.Length > 1 ? System.Convert.ToInt32(a[1], Inv) : 0, a.Length > 2 && System.Convert.ToInt64(a[2], Inv) != 0));
             F("tsql_cast", a => ConvertTo(Str(a[1]), a[0]));

@@ -1,6 +1,7 @@
 // Stand-in for SQL Server (no SQL Server can run here): EF6 provider services that keep EF's own
 // SqlProviderServices for the manifest and the T-SQL it generates, and hand EF a command that runs
 // that T-SQL on SQLite after translation.
+using System;
 using System.Data.Common;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Core.Common.CommandTrees;
@@ -17,7 +18,7 @@ namespace SqlServerStandIn
         protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree) =>
             new Definition(Sql.CreateCommandDefinition(providerManifest, commandTree));
 
-        protected override string GetDbProviderManifestToken(DbConnection connection) => null;
+        protected override string GetDbProviderManifestToken(DbConnection connection) => throw new NotSupportedException();
         protected override DbProviderManifest GetDbProviderManifest(string manifestToken) => Sql.GetProviderManifest(manifestToken);
 
         sealed class Definition : DbCommandDefinition

@@ -1,10 +1,10 @@
 // Stand-in for SQL Server (no SQL Server can run here): EF6 provider services that keep EF's own
 // SqlProviderServices for the manifest and the T-SQL it generates, and hand EF a command that runs
 // that T-SQL on SQLite after translation.
+using System;
 using System.Data.Common;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Core.Common.CommandTrees;
-using System.Data.Entity.Core.Metadata.Edm;
 using System.Data.Entity.SqlServer;
 using System.Linq;
 
@@ -18,9 +18,8 @@ namespace SqlServerStandIn
         protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree) =>
             new Definition(Sql.CreateCommandDefinition(providerManifest, commandTree));
 
-        protected override string GetDbProviderManifestToken(DbConnection connection) => "2012";
+        protected override string GetDbProviderManifestToken(DbConnection connection) => throw new NotSupportedException();
         protected override DbProviderManifest GetDbProviderManifest(string manifestToken) => Sql.GetProviderManifest(manifestToken);
-        protected override bool DbDatabaseExists(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection) => true;
 
         sealed class Definition : DbCommandDefinition
         {

@@ -14,7 +14,7 @@ namespace SqlServerStandIn
 {
     public sealed class StandInConnection : DbConnection
     {
-        // names of the text columns of each database file, for the '+' -> '||' translation
+        // names of the text columns of each database file, for COLLATE NOCASE on text expressions in ORDER/GROUP BY
         static readonly ConcurrentDictionary<string, HashSet<string>> textColumnsByFile = new ConcurrentDictionary<string, HashSet<string>>();
 
         readonly SqliteConnection inner = new SqliteConnection();

@@ -128,9 +128,9 @@ namespace P7DataCenter.ExternalSynchronisers
                                 cmd.Parameters.Clear();
                                 cmd.Parameters.Add(new OleDbParameter("@NOM", pt.Pati_FullName));
                                 DateTime dt = pt.Pati_CreatedDate;
-                                // The date is sent as day/month/year text, for example 7/3/2024
-                                // for 7 March, and Jet parses it as a date.
-                                cmd.Parameters.Add(new OleDbParameter("@CreatedDate", pt.Pati_CreatedDate.Day.ToString() + "/" + pt.Pati_CreatedDate.Month.ToString() + "/" + pt.Pati_CreatedDate.Year.ToString()));
+                                // The date goes as a date value, not as text that Jet would read
+                                // with the machine's regional settings.
+                                cmd.Parameters.Add(new OleDbParameter("@CreatedDate", pt.Pati_CreatedDate.Date));
 
                                 cmd.Parameters.Add(new OleDbParameter("@Sex", pt.Pati_Gender));
 
@@ -207,7 +207,7 @@ namespace P7DataCenter.ExternalSynchronisers
                                     cmd.Parameters.AddWithValue("@NumberOfShoe", 0);
 
                                 DateTime dtf = pt.Pati_BirthDate;
-                                cmd.Parameters.Add(new OleDbParameter("@BirthDate", pt.Pati_BirthDate.Day.ToString() + "/" + pt.Pati_BirthDate.Month.ToString() + "/" + pt.Pati_BirthDate.Year.ToString()));
+                                cmd.Parameters.Add(new OleDbParameter("@BirthDate", pt.Pati_BirthDate.Date));
 
                                 if (pt.Pati_Height.HasValue)
                                     cmd.Parameters.Add(new OleDbParameter("@Heigth", Convert.ToInt32(pt.Pati_Height)));
@@ -307,7 +307,7 @@ namespace P7DataCenter.ExternalSynchronisers
                                 cmd.Parameters.Clear();
                                 cmd.Parameters.Add(new OleDbParameter("@NOM", pt.Pati_FullName));
                                 DateTime dt = pt.Pati_CreatedDate;
-                                cmd.Parameters.Add(new OleDbParameter("@CreatedDate", pt.Pati_CreatedDate.Day.ToString() + "/" + pt.Pati_CreatedDate.Month.ToString() + "/" + pt.Pati_CreatedDate.Year.ToString()));
+                                cmd.Parameters.Add(new OleDbParameter("@CreatedDate", pt.Pati_CreatedDate.Date));
 
                                 if (pt.Pati_Gender == null)
                                     pt.Pati_Gender = "";
@@ -381,7 +381,7 @@ namespace P7DataCenter.ExternalSynchronisers
                                     cmd.Parameters.AddWithValue("@NumberOfShoe", 0);
 
                                 DateTime dtf = pt.Pati_BirthDate;
-                                cmd.Parameters.Add(new OleDbParameter("@BirthDate", pt.Pati_BirthDate.Day.ToString() + "/" + pt.Pati_BirthDate.Month.ToString() + "/" + pt.Pati_BirthDate.Year.ToString()));
+                                cmd.Parameters.Add(new OleDbParameter("@BirthDate", pt.Pati_BirthDate.Date));
 
                                 if (pt.Pati_Height.HasValue)
                                     cmd.Parameters.Add(new OleDbParameter("@Heigth", Convert.ToInt32(pt.Pati_Height)));
@@ -474,6 +474,7 @@ namespace P7DataCenter.ExternalSynchronisers
         private void InsertIntoPodosat(List<Patient> fsPatients)
         {
             using (Podosat7Entities _context = new Podosat7Entities(PodosatDataProvider.MyConnectionString))
+            using (var transaction = _context.Database.BeginTransaction())
             {
                 var counter = 0;
                 foreach (var item in fsPatients)
@@ -490,14 +491,15 @@ namespace P7DataCenter.ExternalSynchronisers
                     // Saves in batches so the context does not grow without limit. The counter
                     // starts at zero, so the first item also saves when it is skipped. A skipped
                     // item leaves the counter unchanged, so a save can repeat on a multiple of
-                    // 250.
+                    // 250. The batches share one transaction: if a save fails, none is kept.
                     if (counter % 250 == 0)
                         _context.SaveChanges();
                 }
                 _context.SaveChanges();
+                transaction.Commit();
 
-                // The FreeStep row is stamped with the new local ID only after the final
-                // SaveChanges has succeeded. The next GetFreeStepPatients call then no longer
+                // The FreeStep row is stamped with the new local ID only after the transaction
+                // has been committed. The next GetFreeStepPatients call then no longer
                 // selects it. This runs for every imported record, including ones skipped above.
                 foreach (Patient pt in fsPatients)
                     SetFreeStepPatientSynchronised(pt.Pati_FreeStepID, pt.Pati_ID);

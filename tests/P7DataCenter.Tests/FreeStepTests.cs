@@ -61,6 +61,36 @@ namespace P7DataCenter.Tests
             Assert.Equal("Giulia Neri|2025-01-02 00:00:00|F|Milano|70.0|39.0|1990-04-05 00:00:00|180.0|Luca Verdi|W|39|154.3234|70.86618", Sql.Column("freestep/DBase/Archivio.mdb", "SELECT Nominativo||'|'||DataRegistrazione||'|'||Sesso||'|'||Citta||'|'||Peso||'|'||Calzatura||'|'||DataDiNascita||'|'||Altezza||'|'||Medico||'|'||ShoeTAG||'|'||ShoeNum||'|'||PesoLB||'|'||AltezzaINC FROM Pazienti WHERE ID = 4").Single());
             // The changed patient has no measurements: they go as 0.
             Assert.Equal("Carla Blu|2023-06-01 00:00:00|F|0.0|0.0|0.0|1950-08-09 00:00:00", Sql.Column("freestep/DBase/Archivio.mdb", "SELECT Nominativo||'|'||DataRegistrazione||'|'||Sesso||'|'||Peso||'|'||Calzatura||'|'||Altezza||'|'||DataDiNascita FROM Pazienti WHERE ID = 3").Single());
+
+            // On a month-first machine the dates keep their day and month, sent and updated alike.
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Database.Add(new Patient { Pati_ID = "fs-us", Pati_FirstName = "Ada", Pati_LastName = "Moro", Pati_Gender = "F", Pati_BirthDate = new DateTime(1990, 4, 5), Pati_CreatedDate = new DateTime(2025, 1, 2) });
+            using (var context = Database.Context())
+                context.Database.ExecuteSqlCommand("UPDATE Patient SET Pati_SentToFreeStep = NULL WHERE Pati_ID = 'fs-old'");
+            sync = new FreeStepSynchroniser(Current);
+            await sync.Initialise();
+            await sync.SyncroniseAsync();
+            Assert.Equal(new[] { "2023-06-01 00:00:00|1950-08-09 00:00:00", "2025-01-02 00:00:00|1990-04-05 00:00:00" }, Sql.Column("freestep/DBase/Archivio.mdb", "SELECT DataRegistrazione||'|'||DataDiNascita FROM Pazienti WHERE ID IN (3, 5) ORDER BY ID"));
+        }
+
+        [Fact]
+        public async Task ImportWhoseLastBatchFailsIsImportedOnceOnTheNextRun()
+        {
+            // 251 FreeStep patients: the first 250 are saved as a batch, then the last one is refused.
+            FreeStep(Enumerable.Range(100, 251).Select(i => $"({i}, 'Nome{i} {(i == 350 ? "Refused" : "Rossi")}', '2024-03-08', 'Male', '', 70, 170, 40, '1970-01-02', '', NULL)").ToArray());
+            Database.Add(new Practitioner { Prac_ID = "fs-pr3", Prac_FirstName = "Gino", Prac_LastName = "Bruno", Prac_CreatedDate = new DateTime(2022, 1, 1) });
+            Sql.Run("podosat7.db", "CREATE TRIGGER refuse BEFORE INSERT ON Patient WHEN NEW.Pati_LastName = 'REFUSED' BEGIN SELECT RAISE(ABORT, 'refused'); END");
+            var sync = new FreeStepSynchroniser(Current);
+            await sync.Initialise();
+            await sync.SyncroniseAsync();
+            Sql.Run("podosat7.db", "DROP TRIGGER refuse");
+            sync = new FreeStepSynchroniser(Current);
+            await sync.Initialise();
+            await sync.SyncroniseAsync();
+
+            using (var context = Database.Context())
+                Assert.Equal(251, context.Patient.Count(p => p.Pati_FreeStepID >= 100));
+            Assert.Equal("0", Sql.Column("freestep/DBase/Archivio.mdb", "SELECT COUNT(*) FROM Pazienti WHERE Podosat7ID IS NULL").Single());
         }
 
         [Fact]

@@ -88,9 +88,7 @@ namespace P7DataCenter
         /// <returns></returns>
         public static string GetCaptionByCodeAndFamily(string language, string code, string family)
         {
-            // Arguments are passed to the helper in family, code order, which differs from this
-            // method's own parameter order.
-            var caption = ContentHelper.GetCurrentContentByCodeAndFamily(language, family, code);
+            var caption = ContentHelper.GetCurrentContentByCodeAndFamily(language, code, family);
             if (caption != null)
             {
                 return caption.Display;

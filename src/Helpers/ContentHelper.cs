@@ -88,7 +88,7 @@ namespace P7DataCenter.Helpers
             {
                 using (Podosat7Entities context = new Podosat7Entities(PodosatDataProvider.MyConnectionString))
                 {
-                    return context.Database.SqlQuery<CustomClasses.CaptionVM>(query, (object)code ?? DBNull.Value, (object)family ?? DBNull.Value).FirstOrDefault();
+                    return context.Database.SqlQuery<CustomClasses.CaptionVM>(query, (object)family ?? DBNull.Value, (object)code ?? DBNull.Value).FirstOrDefault();
                 }
             }
             catch (Exception ex)

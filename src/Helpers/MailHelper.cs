@@ -20,8 +20,8 @@ namespace P7DataCenter.Helpers
 
             if (mailConfig != null)
             {
-                SmtpClient smtpClient = new SmtpClient(mailConfig.Mail_OutgoingServer);
-                MailMessage mail = new MailMessage();
+                using SmtpClient smtpClient = new SmtpClient(mailConfig.Mail_OutgoingServer);
+                using MailMessage mail = new MailMessage();
 
                 mail.From = new MailAddress(mailConfig.Mail_Sender, mailConfig.Mail_Title);
                 mail.Subject = mailModel.Subject;

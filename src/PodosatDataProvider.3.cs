@@ -611,10 +611,9 @@ namespace P7DataCenter
                             case DayOfWeek.Friday: dayNb = 3; break;
                             case DayOfWeek.Saturday: dayNb = 2; break;
                         }
-                        // This keeps the current time of day, unlike the default limit, which is
-                        // truncated to midnight. On Wednesday at 14:00 the limit is the next
-                        // Monday at 14:00, so reminders on that Monday morning pass the filter.
-                        limit = DateTime.Now.AddDays(dayNb);
+                        // Truncated to midnight like the default limit, so reminders of that
+                        // Monday are left for the next week.
+                        limit = DateTime.Now.AddDays(dayNb).Date;
                     }
                     else if (mode == "month-view")
                     {

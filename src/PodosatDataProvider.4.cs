@@ -683,10 +683,9 @@ namespace P7DataCenter
                     curAppo.Appo_Duration = model.Appo_Duration;
                     curAppo.Appo_Subject = model.Appo_Subject;
                     curAppo.Appo_Status = model.Appo_Status;
-                    // Creation fields are overwritten on every update with the model's author and
-                    // the current time.
-                    curAppo.Appo_CreatedBy = model.CreatedBy;
-                    curAppo.Appo_CreatedDate = DateTime.Now;
+                    // The creation fields stay; the model's author and the current time stamp the update.
+                    curAppo.Appo_UpdatedBy = model.CreatedBy;
+                    curAppo.Appo_UpdatedDate = DateTime.Now;
                     curAppo.Appo_AgencyID = model.Appo_AgenceID;
                     curAppo.Appo_PracticionnerID = model.Appo_PractionerId;
                     curAppo.Appo_Room = model.Appo_Room;
@@ -763,10 +762,8 @@ namespace P7DataCenter
                     }
                     else
                     {
-                        // On update the stamps come from the passed object, not from pracID or the
-                        // clock, so they may be null.
-                        currentParameter.Param_UpdatedBy = prm.Param_UpdatedBy;
-                        currentParameter.Param_UpdatedDate = prm.Param_UpdatedDate;
+                        currentParameter.Param_UpdatedBy = pracID;
+                        currentParameter.Param_UpdatedDate = DateTime.Now;
                         currentParameter.Param_Value = prm.Param_Value;
                         context.SaveChanges();
                     }

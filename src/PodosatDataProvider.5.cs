@@ -251,8 +251,8 @@ namespace P7DataCenter
 
                     // Both counts cover a whole calendar day in local time, and the previous day
                     // is counted for comparison in the widget.
-                    stats.TodaysCount = psEntities.VAppointment.Where(ro => ro.Appo_StartDate > today && ro.Appo_StartDate < tomorrow).Count();
-                    stats.YesterdaysCount = psEntities.VAppointment.Where(ro => ro.Appo_StartDate > yesterday && ro.Appo_StartDate < today).Count();
+                    stats.TodaysCount = psEntities.VAppointment.Where(ro => ro.Appo_StartDate >= today && ro.Appo_StartDate < tomorrow).Count();
+                    stats.YesterdaysCount = psEntities.VAppointment.Where(ro => ro.Appo_StartDate >= yesterday && ro.Appo_StartDate < today).Count();
                 }
             }
             catch (Exception ex)
@@ -284,8 +284,8 @@ namespace P7DataCenter
 
                     // New patients are counted by creation date, using the same day boundaries as
                     // the appointment statistics.
-                    stats.TodaysCount = psEntities.Patient.Where(ro => ro.Pati_CreatedDate > today && ro.Pati_CreatedDate < tomorrow).Count();
-                    stats.YesterdaysCount = psEntities.Patient.Where(ro => ro.Pati_CreatedDate > yesterday && ro.Pati_CreatedDate < today).Count();
+                    stats.TodaysCount = psEntities.Patient.Where(ro => ro.Pati_CreatedDate >= today && ro.Pati_CreatedDate < tomorrow).Count();
+                    stats.YesterdaysCount = psEntities.Patient.Where(ro => ro.Pati_CreatedDate >= yesterday && ro.Pati_CreatedDate < today).Count();
                 }
             }
             catch (Exception ex)
@@ -330,14 +330,15 @@ namespace P7DataCenter
                 
                 using (Podosat7Entities psEntities = new Podosat7Entities(MyConnectionString))
                 {
-                    // Each filter has a sentinel. With "none" for the practitioner or room, or an
-                    // empty type list, the filter is swapped for a test that matches every row
-                    // with a value. Rows with a null practitioner or a null type ID are therefore
-                    // never returned. Both date bounds are inclusive.
+                    // Each filter has a sentinel. With "none" for the practitioner, or an empty
+                    // type list, the filter is swapped for a test that matches every row with a
+                    // value. Rows with a null practitioner or a null type ID are therefore never
+                    // returned. With "none" for the room, every room passes. Both date bounds are
+                    // inclusive.
                     appo = psEntities.VAppointment.Where(ro => ro.Appo_StartDate >= start && ro.Appo_StartDate <= end &&
                                                                 (pracID != "none" ? ro.Appo_PracticionnerID == pracID : ro.Appo_PracticionnerID != null) &&
                                                                 (motifs.Count > 0 ? motifs.Contains(ro.Appo_TypeID) : ro.Appo_TypeID != null) &&
-                                                                (room != "none" ? ro.RoomID == room : ro.Appo_Room != room)).ToList();
+                                                                (room == "none" || ro.RoomID == room)).ToList();
                 }
             }
             catch (Exception ex)

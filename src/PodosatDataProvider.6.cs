@@ -239,7 +239,7 @@ namespace P7DataCenter
                     // The join repeats an appointment once per prescription line, and Distinct
                     // folds those back to one row per appointment, keeping only non-deleted
                     // appointments of this patient other than the current one.
-                    result = dbContext.Appointment.Join(dbContext.Prescriptions, ro => ro.Appo_ID, pres => pres.Pres_AppointmentID, (ro, pres) => new { ro, pres }).Where(ro => ro.ro.Appo_Deleted == null && ro.ro.Appo_PatientID == patientID && ro.ro.Appo_ID != currentAppointmentID).OrderBy(ro => ro.ro.Appo_StartDate).Select(ro => ro.ro).Distinct().ToList();
+                    result = dbContext.Appointment.Join(dbContext.Prescriptions, ro => ro.Appo_ID, pres => pres.Pres_AppointmentID, (ro, pres) => new { ro, pres }).Where(ro => ro.ro.Appo_Deleted == null && ro.ro.Appo_PatientID == patientID && ro.ro.Appo_ID != currentAppointmentID).Select(ro => ro.ro).Distinct().OrderBy(ro => ro.Appo_StartDate).ToList();
                 }
             }
             catch (Exception ex)
@@ -288,9 +288,8 @@ namespace P7DataCenter
             {
                 using (var dbContext = new Podosat7Entities(MyConnectionString))
                 {
-                    // The deleted flag is not checked here, so a soft-deleted answer can be
-                    // returned.
-                    return dbContext.Interrogatory.Where(ro => ro.Inter_AppointmentID == appointmentID && ro.Inter_HeaderID == headerID).FirstOrDefault();
+                    // Answers marked deleted are left out.
+                    return dbContext.Interrogatory.Where(ro => ro.Inter_Deleted == null && ro.Inter_AppointmentID == appointmentID && ro.Inter_HeaderID == headerID).FirstOrDefault();
                 }
             }
             catch (Exception ex)

@@ -37,9 +37,10 @@ namespace P7DataCenter
                                 return result2.Exsh_ID;
                             }
                             else return "";
-                        // "frontal-exam" and "back-exam" both read EX_Body, so both return the
-                        // same newest row. Front and back remarks are separate columns of that one
-                        // record.
+                        // "face-exam" (or "frontal-exam") and "back-exam" both read EX_Body, so
+                        // both return the same newest row. Front and back remarks are separate
+                        // columns of that one record.
+                        case "face-exam":
                         case "frontal-exam":
                             var result3 = context.EX_Body.Where(ro => ro.Exbo_AppointmentID == appointmentID).OrderByDescending(ro => ro.Exbo_CreatedDate).FirstOrDefault();
                             if (result3 != null)
@@ -61,6 +62,7 @@ namespace P7DataCenter
                                 return result5.Expl_ID;
                             }
                             else return "";
+                        case "podoscopy-exam":
                         case "podocsopic-exam":
                             var result6 = context.EXPodoscopic.Where(ro => ro.Expo_AppointmentID == appointmentID).OrderByDescending(ro => ro.Expo_CreatedDate).FirstOrDefault();
                             if (result6 != null)
@@ -68,6 +70,7 @@ namespace P7DataCenter
                                 return result6.Expo_ID;
                             }
                             else return "";
+                        case "pedicury-exam":
                         case "pedi-pedi":
                             var result7 = context.EX_Pedicurie.Where(ro => ro.Exsp_AppointmentID == appointmentID).OrderByDescending(ro => ro.Exsp_CreatedDate).FirstOrDefault();
                             if (result7 != null)
@@ -591,7 +594,7 @@ namespace P7DataCenter
         /// </summary>
         public static List<ChartObject> ReturnGendersAsAmount(string language)
         {
-            Podosat7Entities context = new Podosat7Entities(MyConnectionString);
+            using Podosat7Entities context = new Podosat7Entities(MyConnectionString);
 
             List<KeyValuePair<int, string>> pairs = new List<KeyValuePair<int, string>>();
 

@@ -382,7 +382,7 @@ namespace P7DataCenter
                     }
                     else
                     {
-                        InsertVersion(version);
+                        return InsertVersion(version);
                     }
                     return "ok";
                 }
@@ -563,7 +563,8 @@ namespace P7DataCenter
                     || (ro.Capt_TR != null && ro.Capt_TR.Contains(text))
                     || (ro.Capt_IT != null && ro.Capt_IT.Contains(text))
                     || (ro.Capt_JA != null && ro.Capt_JA.Contains(text))
-                    || (ro.Capt_NL != null && ro.Capt_NL.Contains(text)))
+                    || (ro.Capt_NL != null && ro.Capt_NL.Contains(text))
+                    || (ro.Capt_PL != null && ro.Capt_PL.Contains(text)))
                     ).OrderBy(ro => ro.Capt_Order).ToList();
             }
         }

@@ -114,9 +114,10 @@ namespace P7DataCenter.Tests
             Assert.Equal(("Salle 1", "Marc Durand"), (vm.Appo_Room, vm.Prac_FullName));
             vm.Appo_Subject = "changed";
             vm.Appo_PractionerId = "dr2";
+            vm.CreatedBy = "dr1";
             PodosatDataProvider.UpdateAppointment(vm);
             var stored = PodosatDataProvider.GetAppointmentByID(vm.Appo_ID);
-            Assert.Equal(("changed", "dr2", "ag1"), (stored.Appo_Subject, stored.Appo_PracticionnerID, stored.Appo_AgencyID));
+            Assert.Equal(("changed", "dr2", "ag1", "dr2", "dr1"), (stored.Appo_Subject, stored.Appo_PracticionnerID, stored.Appo_AgencyID, stored.Appo_CreatedBy, stored.Appo_UpdatedBy));
             Assert.Equal(2, PodosatDataProvider.GetAppointments(filter).Count);
 
             PodosatDataProvider.DeleteAppointmentById(vm.Appo_ID);
@@ -135,8 +136,10 @@ namespace P7DataCenter.Tests
             Database.Add(Appo("l2", "dr1", "pa1", day.AddHours(10), "t2", "r2"));
             Database.Add(Appo("l3", "dr2", "pa2", day.AddHours(11), "t3"));
             Database.Add(Appo("l4", "dr2", "pa2", day.AddHours(11), null));
+            Database.Add(new CustomCaption { Capt_ID = "c4", Capt_Family = "Appo_Room", Capt_Code = "r9", Capt_FR = "none" });
+            Database.Add(Appo("l5", "dr2", "pa2", day.AddHours(12), "t2", "r9"));
             string[] List(string prac, string types, string room) => PodosatDataProvider.GetAppointmentList(day, day.AddDays(1), prac, types, room).Select(a => a.Appo_ID).OrderBy(i => i).ToArray();
-            Assert.Equal(new[] { "l1", "l2", "l3" }, List("none", "", "none"));
+            Assert.Equal(new[] { "l1", "l2", "l3", "l5" }, List("none", "", "none"));
             Assert.Equal(new[] { "l1", "l2" }, List("dr1", "", "none"));
             Assert.Equal(new[] { "l1", "l3" }, List("none", "t1,,t3", "none"));
             Assert.Equal(new[] { "l2" }, List("none", "", "r2"));

@@ -78,8 +78,8 @@ namespace P7DataCenter.Tests
             Assert.Equal(new[] { "bn2", "ln2", "on2", "wn2", "pn2", "sn2" }, new[] {
                 P.GetLatestBackExamID("a2"), P.GetLatestPlumblineExamID("a2"), P.GetLatestPodoscopicExamID("a2"),
                 P.GetLatestWalkingExamID("a2"), P.GetLatestPedicuryExamID("a2"), P.GetLatestShoeExamID("a2") });
-            Assert.Equal(new[] { "wn2", "sn2", "bn2", "bn2", "ln2", "on2", "pn2", "" },
-                new[] { "walking-exam", "shoe-exam", "frontal-exam", "back-exam", "plumbline-exam", "podocsopic-exam", "pedi-pedi", "other" }
+            Assert.Equal(new[] { "wn2", "sn2", "bn2", "bn2", "ln2", "on2", "pn2", "", "bn2", "on2", "pn2" },
+                new[] { "walking-exam", "shoe-exam", "frontal-exam", "back-exam", "plumbline-exam", "podocsopic-exam", "pedi-pedi", "other", "face-exam", "podoscopy-exam", "pedicury-exam" }
                 .Select(kind => P.GetLastExamIDOfappointmentbyExamType(kind, "a2")));
             Assert.Equal("", P.GetLatestShoeExamID("none"));
             Assert.Equal("", P.GetLastExamIDOfappointmentbyExamType("shoe-exam", "none"));

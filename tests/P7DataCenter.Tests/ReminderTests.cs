@@ -45,7 +45,7 @@ namespace P7DataCenter.Tests
             var home = PodosatDataProvider.GetHomeReminders("hp", "day-view");
             Assert.Equal(new[] { "late", "today" }, home.Select(ro => ro.Remi_ID));
             Assert.Equal(("Ida Home", "Hugo Pic", (string)null, today.AddDays(-10)), (home[0].PatientName, home[0].PractitionerName, home[1].PractitionerName, home[0].LastAppointmentDate.Value));
-            Assert.Equal(new[] { "late", "today", "tomorrow" }, PodosatDataProvider.GetHomeReminders("hp", "week-view").Select(ro => ro.Remi_ID));
+            Assert.Equal(today.DayOfWeek == DayOfWeek.Sunday ? new[] { "late", "today" } : new[] { "late", "today", "tomorrow" }, PodosatDataProvider.GetHomeReminders("hp", "week-view").Select(ro => ro.Remi_ID));
             Assert.Equal(today.AddDays(1).Month == today.Month, PodosatDataProvider.GetHomeReminders("hp", "month-view").Any(ro => ro.Remi_ID == "tomorrow"));
 
             PodosatDataProvider.CompleteReminder("today", true, "hp");

@@ -53,7 +53,7 @@ namespace P7DataCenter.SigmaRS
                     oConn.Open();
                 }
 
-                OleDbDataReader dr = cmd.ExecuteReader();
+                using OleDbDataReader dr = cmd.ExecuteReader();
 
                 while (dr.Read())
                 {
@@ -72,8 +72,8 @@ namespace P7DataCenter.SigmaRS
         }
 
         /// <summary>
-        /// Returns the non-deleted local patients that Sigma does not already hold, matched on
-        /// Sigma id or on name and birth date.
+        /// Returns the non-deleted local patients with a Sigma id that Sigma does not already hold,
+        /// matched on Sigma id or on name and birth date.
         /// </summary>
         public List<SigmaRSPatient> GetPatientsToInsert(List<SigmaRSPatient> existingPatients)
         {
@@ -83,7 +83,7 @@ namespace P7DataCenter.SigmaRS
             using (var dc = new Podosat7Entities(PodosatDataProvider.MyConnectionString))
             {
                 ptInSigma = (from ro in dc.Patient
-                             where ro.Pati_Deleted == null
+                             where ro.Pati_Deleted == null && ro.Pati_SigmaID != null
                              select new SigmaRSPatient
                              {
                                  FirstName = ro.Pati_FirstName,
@@ -114,8 +114,8 @@ namespace P7DataCenter.SigmaRS
         }
 
         /// <summary>
-        /// Each insert is tried independently, and the local patient is flagged as sent in finally,
-        /// even when the Paradox insert failed.
+        /// Each insert is tried independently, and the local patient is flagged as sent only when
+        /// its Paradox insert succeeded; a failed insert is logged.
         /// </summary>
         public void InsertBulkToParadox(OleDbConnection oConn, List<SigmaRSPatient> patientsToInsert)
         {
@@ -123,22 +123,19 @@ namespace P7DataCenter.SigmaRS
             {
                 foreach (var item in patientsToInsert)
                 {                    
-                    // Names pass through Replace, which doubles quotes, strips some accents and
-                    // uppercases; the date uses the current culture with dots turned into slashes.
-                    // For example, "01.02.1980 00:00:00" becomes "01/02/1980 00:00:00".
-                    using (OleDbCommand cmd = new OleDbCommand("INSERT INTO Patient (PK_PAT, Nom, PRENOM, POIDS, BIRTHDT, POINTURE, TAILLE, SEXE) VALUES(" + item.PatientID.ToString() + ", '" + Replace(item.LastName) + "','" + Replace(item.FirstName) + "','" + item.Poids.Replace("'", "''") + "','" + item.BirthDate.ToString().Replace(".","/")  + "','" + item.Pointure.Replace("'", "''") + "','" + item.Taille.Replace("'", "''") + "','" + item.Gender?.Replace("'", "''") + "')", oConn))
+                    // Names pass through Replace, which strips some accents and uppercases, and then
+                    // have their quotes doubled; the date uses the current culture with dots turned
+                    // into slashes. For example, "01.02.1980 00:00:00" becomes "01/02/1980 00:00:00".
+                    using (OleDbCommand cmd = new OleDbCommand("INSERT INTO Patient (PK_PAT, Nom, PRENOM, POIDS, BIRTHDT, POINTURE, TAILLE, SEXE) VALUES(" + item.PatientID.ToString() + ", '" + Replace(item.LastName).Replace("'", "''") + "','" + Replace(item.FirstName).Replace("'", "''") + "','" + item.Poids.Replace("'", "''") + "','" + item.BirthDate.ToString().Replace(".","/")  + "','" + item.Pointure.Replace("'", "''") + "','" + item.Taille.Replace("'", "''") + "','" + item.Gender?.Replace("'", "''") + "')", oConn))
                     {
                         try
                         {
                             cmd.ExecuteNonQuery();
+                            UpdatePatientInPodosat(item.PatientID, dc);
                         }
                         catch (Exception ex)
                         {
-                            string err = ex.Message;
-                        }
-                        finally
-                        {
-                            UpdatePatientInPodosat(item.PatientID, dc);
+                            LogManager.ParseError(ex, "InsertBulkToParadox", false);
                         }
                     }
                 }
@@ -165,7 +162,7 @@ namespace P7DataCenter.SigmaRS
                             cmd.Parameters.AddWithValue("@BirthDate", item.BirthDate);
                             cmd.Parameters.AddWithValue("@ShoeSize", item.Pointure); 
                             cmd.Parameters.AddWithValue("@Height", item.Taille); 
-                            cmd.Parameters.AddWithValue("@Gender", item.Gender);     
+                            cmd.Parameters.AddWithValue("@Gender", (object)item.Gender ?? DBNull.Value);     
                             cmd.ExecuteNonQuery();
                             return true;
                         }
@@ -225,7 +222,7 @@ namespace P7DataCenter.SigmaRS
                 // it already open.
                 using (OleDbCommand cmd = new OleDbCommand("SELECT PK_PAT, Nom, PRENOM, BIRTHDT, SEXE FROM PATIENT WHERE DATE_PAT IS NOT NULL ORDER BY PK_PAT", oConn))
                 {
-                    OleDbDataReader dr = cmd.ExecuteReader();
+                    using OleDbDataReader dr = cmd.ExecuteReader();
 
                     while (dr.Read())
                     {
@@ -330,9 +327,7 @@ namespace P7DataCenter.SigmaRS
 
             try
             {
-                // This connection is not in a using block, so it stays open after the method
-                // returns.
-                OleDbConnection oConn = new OleDbConnection(connStr);
+                using OleDbConnection oConn = new OleDbConnection(connStr);
 
                 using (OleDbCommand command = new OleDbCommand("SELECT * FROM Examen WHERE FK_PAT = @ID", oConn))
                 {
@@ -343,7 +338,7 @@ namespace P7DataCenter.SigmaRS
                        command.Connection.Open();
                     }
 
-                    OleDbDataReader dr = command.ExecuteReader();
+                    using OleDbDataReader dr = command.ExecuteReader();
 
                     while (dr.Read())
                     {
@@ -474,7 +469,7 @@ namespace P7DataCenter.SigmaRS
         {
             // Throws on a null name. Only the listed lowercase accents are mapped before
             // uppercasing, so for example "Hélène" becomes "HELENE".
-            return param.Replace("'", "''").Replace("é", "e").Replace("è", "e").Replace("à", "a").Replace("ç", "c")
+            return param.Replace("é", "e").Replace("è", "e").Replace("à", "a").Replace("ç", "c")
                 .Replace("ê", "e").Replace("â", "a").Replace("ë", "e").Replace("ä", "a").Replace("ï", "i").ToUpper();
         }
 
@@ -498,7 +493,7 @@ namespace P7DataCenter.SigmaRS
                         cmd.Parameters.AddWithValue("@Birth", patient.Pati_BirthDate.ToShortDateString().Replace(".", "/"));
                         cmd.Parameters.AddWithValue("@Pointure", patient.Pati_FootSize.ToString().Replace("'", "''"));
                         cmd.Parameters.AddWithValue("@Taille", patient.Pati_Height.ToString().Replace("'", "''"));
-                        cmd.Parameters.AddWithValue("@Sexe", patient.Pati_Gender);
+                        cmd.Parameters.AddWithValue("@Sexe", (object)patient.Pati_Gender ?? DBNull.Value);
                         // A patient without a Sigma id becomes PK_PAT 0, which is expected to
                         // match no row.
                         cmd.Parameters.AddWithValue("@ID", patient.Pati_SigmaID ?? 0);

@@ -56,6 +56,7 @@ namespace P7DataCenter.Tests
             Database.Add(new Patient { Pati_ID = "sg-2", Pati_SigmaID = 21, Pati_FirstName = "Léa", Pati_LastName = "O'Neil", Pati_Gender = "F", Pati_BirthDate = new DateTime(2001, 2, 3), Pati_CreatedDate = DateTime.Now });
             Database.Add(new Patient { Pati_ID = "sg-3", Pati_SigmaID = 10, Pati_FirstName = "Jean", Pati_LastName = "Dupont", Pati_BirthDate = new DateTime(1970, 2, 3), Pati_CreatedDate = DateTime.Now });
             Database.Add(new Patient { Pati_ID = "sg-4", Pati_SigmaID = 30, Pati_FirstName = "eloise", Pati_LastName = "Martin", Pati_BirthDate = new DateTime(1982, 9, 10, 14, 0, 0), Pati_CreatedDate = DateTime.Now });
+            Database.Add(new Patient { Pati_ID = "sg-5", Pati_FirstName = "Luc", Pati_LastName = "Petit", Pati_BirthDate = new DateTime(1990, 1, 1), Pati_CreatedDate = DateTime.Now });
 
             using (var conn = new OleDbConnection(sigma.connStr))
             {
@@ -63,6 +64,8 @@ namespace P7DataCenter.Tests
                 Assert.Equal(new[] { 20, 21 }, toInsert.Select(p => p.PatientID));
                 sigma.InsertBulkToParadox(conn, toInsert.Take(1).ToList());
                 Assert.True(sigma.InsertPatientToParadox(toInsert[1]));
+                // 21 is already in Sigma: the failed insert leaves sg-2 unflagged.
+                sigma.InsertBulkToParadox(conn, toInsert.Skip(1).ToList());
                 Assert.Equal(new[] { "20|LEFEVRE|HELENE|1985-06-07 00:00:00|F", "21|O'Neil|Léa|2001-02-03 00:00:00|F" }, Sql.Column(Db, "SELECT PK_PAT||'|'||NOM||'|'||PRENOM||'|'||BIRTHDT||'|'||SEXE FROM Patient WHERE PK_PAT >= 20"));
                 // Read as numbers: SQL Server casts decimal(18,2) to text as 60.00, the stand-in as 60.
                 Assert.Equal("60.0 38.0 165.0", Sql.Column(Db, "SELECT CAST(POIDS AS REAL)||' '||CAST(POINTURE AS REAL)||' '||CAST(TAILLE AS REAL) FROM Patient WHERE PK_PAT = 20").Single());
@@ -73,6 +76,12 @@ namespace P7DataCenter.Tests
                 (changed.Pati_LastName, changed.Pati_Gender, changed.Pati_Weight, changed.Pati_BirthDate) = ("Lefèvre-Roy", "M", 61.5m, new DateTime(1985, 6, 8));
                 sigma.UpdatePatientInSigma(changed);
                 Assert.Equal("LEFEVRE-ROY|61,5|1985-06-08 00:00:00|M", Sql.Column(Db, "SELECT NOM||'|'||POIDS||'|'||BIRTHDT||'|'||SEXE FROM Patient WHERE PK_PAT = 20").Single());
+                // The apostrophe is stored as typed; no gender is sent as NULL.
+                var oneil = PodosatDataProvider.GetPatientByID("sg-2");
+                oneil.Pati_Gender = null;
+                sigma.UpdatePatientInSigma(oneil);
+                Assert.True(sigma.InsertPatientToParadox(new SigmaRSPatient { PatientID = 22, LastName = "Petit", FirstName = "Luc", Poids = "", Pointure = "", Taille = "" }));
+                Assert.Equal(new[] { "21|O'NEIL|", "22|Petit|" }, Sql.Column(Db, "SELECT PK_PAT||'|'||NOM||'|'||IFNULL(SEXE, '') FROM Patient WHERE PK_PAT IN (21, 22)"));
 
                 // Clearing DATE_PAT of 11 leaves only 12 to import.
                 sigma.SetPatientDate(conn, 11);

@@ -167,7 +167,7 @@ namespace System.Data.OleDb
         }
     }
 
-    public class OleDbDataReader
+    public class OleDbDataReader : IDisposable
     {
         readonly string[] names;
         readonly List<object[]> rows = new List<object[]>();
@@ -198,6 +198,9 @@ namespace System.Data.OleDb
         }
 
         public bool Read() => ++position < rows.Count;
+
+        // The rows were read in full when the command ran, so nothing stays open.
+        public void Dispose() { }
 
         public object this[int ordinal] => rows[position][ordinal];
 

@@ -347,8 +347,8 @@ namespace P7DataCenter
 
         public static string CloneWorkshopProject(string id, string practitionerID)
         {
-            // The ID is created before the try block. It is returned even when saving throws. Only
-            // a missing source project gives "not-found".
+            // The ID is created before the try block. A missing source project gives "not-found",
+            // and a failure null.
             string newProjectID = Guid.NewGuid().ToString();
             try
             {
@@ -428,6 +428,7 @@ namespace P7DataCenter
             catch (Exception ex)
             {
                 LogManager.ParseError(ex, "CloneWorkshopProject", false);
+                newProjectID = null;
             }
             return newProjectID;
         }

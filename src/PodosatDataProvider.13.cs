@@ -158,18 +158,16 @@ namespace P7DataCenter
                     // the project's existing thermo pieces stay as they were.
                     if (project.Proj_Type == "THERMO-CUSTOM-SHAPE" || project.Proj_Type == "THERMO-NATURAL")
                     {
-                        // This delete runs on its own context and connection and takes effect at
-                        // once. It is not part of this context's SaveChanges, so it stays applied
-                        // even if the later save fails.
-                        ClearThermoPiecesOfProject(project.Proj_ID);
-                        dc.SaveChanges();
+                        // The old thermo pieces are removed in this context, so the single save
+                        // below deletes them and the returned project no longer lists them.
+                        dc.WorkshopProject_ThermoPieces.RemoveRange(project.WorkshopProject_ThermoPieces.ToList());
                         foreach (var tempThermoPiece in template.WorkshopProjectTemplate_ThermoPieces)
                         {
 
                             // Each copy gets a new full GUID as its ID and the first 8 hex
                             // characters of another GUID as its unique ID. ThMp_PieceID.Value
                             // throws if the template piece has no piece ID, and the whole apply is
-                            // then logged and returns null.
+                            // then logged and returns null, with nothing saved.
                             project.WorkshopProject_ThermoPieces.Add(new WorkshopProject_ThermoPieces()
                             {
                                 Thpi_Comment = "",
@@ -326,9 +324,10 @@ namespace P7DataCenter
             {
                 using (var dc = new Podosat7Entities(MyConnectionString))
                 {
-                    // The date is set on the caller's object before the copy, so the caller also
-                    // sees the new value.
+                    // The date and user are set on the caller's object before the copy, so the
+                    // caller also sees the new values.
                     currentExam.UpdatedDate = DateTime.Now;
+                    currentExam.UpdatedBy = updatedBy;
                     var exam = dc.EX_Pedicurie.Where(ro => ro.Exsp_ID == currentExam.Exsp_ID).FirstOrDefault();
                     dc.Entry(exam).CurrentValues.SetValues(currentExam);
                     dc.SaveChanges();

@@ -98,9 +98,7 @@ namespace P7DataCenter
                                 // The group Tag starts with a space and the tab Tag, so fields
                                 // nested below carry the full path of captions.
                                 group.Tag = " "+ tab.Tag +" "+ group.Display;
-                                // This query uses the literal Capt_FR column rather than the
-                                // language column.
-                                query = "SELECT Fl_ID AS ID, Fl_Code AS Code, Capt_FR AS Display, 4 AS Level FROM ZalsatiaReportEntityTabGroupFields INNER JOIN CustomCaption ON Fl_Code = Capt_Code AND Capt_Family = 'Report-entity-tab-group-fields' WHERE Fl_GroupID = {0} ";
+                                query = string.Format("SELECT Fl_ID AS ID, Fl_Code AS Code, Capt_{0} AS Display, 4 AS Level FROM ZalsatiaReportEntityTabGroupFields INNER JOIN CustomCaption ON Fl_Code = Capt_Code AND Capt_Family = 'Report-entity-tab-group-fields' WHERE Fl_GroupID = {{0}} ", language);
                                 group.Items = db3.Database.SqlQuery<ReportItemVM>(query, group.ID).ToList();
 
                                 group.Items.Insert(0, new ReportItemVM("all-filled-entity=" + entity.Code + "&tab=" + tab.Code + "&group=" + group.Code, "all-filled", allFilledText, 3) { Tag = allFilledText + " parmi " + entity.Display + " < " + tab.Display + " > " + group.Display });
@@ -208,9 +206,8 @@ namespace P7DataCenter
                         entity.Items = db3.Database.SqlQuery<ReportItemVM>(query, entity.ID).ToList();
                         foreach (var image in entity.Items)
                         {
-                            // Sub-image, image and entity captions come from the literal Capt_FR
-                            // column. Tag2 holds the entity caption.
-                            query = "SELECT ccSubImage.Capt_FR AS Display, ccImage.Capt_FR AS Tag, ccEntity.Capt_FR AS Tag2,COALESCE(SubI_ImageName, '') AS ImagePath,  SubI_Code AS Code, SubI_ID AS ID,  'ZalsatiaReportEntitySubImages' AS TableName FROM ZalsatiaReportEntitySubImages INNER JOIN ZalsatiaReportEntityImages ON SubI_ImageID = Img_ID INNER JOIN CustomCaption AS ccSubImage ON ccSubImage.Capt_Code = SubI_Code AND ccSubImage.Capt_Family = 'report-entity-sub-images'  INNER JOIN ZalsatiaReportEntities ON Ent_ID = Img_EntityID INNER JOIN CustomCaption AS ccImage ON ccImage.Capt_Code = Img_Code AND ccImage.Capt_Family = 'report-entity-images' INNER JOIN CustomCaption AS ccEntity ON ccEntity.Capt_Code = Ent_Code AND ccEntity.Capt_Family = 'Report-Entities' WHERE SubI_ImageID = {0}";
+                            // Tag2 holds the entity caption.
+                            query = string.Format("SELECT ccSubImage.Capt_{0} AS Display, ccImage.Capt_{0} AS Tag, ccEntity.Capt_{0} AS Tag2,COALESCE(SubI_ImageName, '') AS ImagePath,  SubI_Code AS Code, SubI_ID AS ID,  'ZalsatiaReportEntitySubImages' AS TableName FROM ZalsatiaReportEntitySubImages INNER JOIN ZalsatiaReportEntityImages ON SubI_ImageID = Img_ID INNER JOIN CustomCaption AS ccSubImage ON ccSubImage.Capt_Code = SubI_Code AND ccSubImage.Capt_Family = 'report-entity-sub-images'  INNER JOIN ZalsatiaReportEntities ON Ent_ID = Img_EntityID INNER JOIN CustomCaption AS ccImage ON ccImage.Capt_Code = Img_Code AND ccImage.Capt_Family = 'report-entity-images' INNER JOIN CustomCaption AS ccEntity ON ccEntity.Capt_Code = Ent_Code AND ccEntity.Capt_Family = 'Report-Entities' WHERE SubI_ImageID = {{0}}", language);
                             image.Items = db3.Database.SqlQuery<ReportItemVM>(query, image.ID).ToList();
                         }
                     }
@@ -233,13 +230,16 @@ namespace P7DataCenter
             {
                 using (var db3 = new Podosat7Entities(PodosatDataProvider.MyConnectionString))
                 {
+                    // The deletes and the inserts share one transaction, so a failing save keeps
+                    // the old rows.
+                    using var transaction = db3.Database.BeginTransaction();
                     // The content rows are deleted before their parent row on the lines below, one
                     // row at a time. Read untracked, so rows sent again with their IDs can be added.
                     var templateRows = db3.ZalsatiaTemplateRows.Include("ZalsatiaRowContent").AsNoTracking().Where(ro => ro.Row_TemplateID == templateID).ToList();
                     foreach (var row in templateRows)
                     {
-                        // These raw deletes run straight away on the database; they are not staged
-                        // for the SaveChanges call below.
+                        // These raw deletes run straight away in the transaction; they are not
+                        // staged for the SaveChanges call below.
                         db3.Database.ExecuteSqlCommand("DELETE FROM ZalsatiaRowContent WHERE Cont_RowID = {0}", row.Row_ID);
                         db3.Database.ExecuteSqlCommand("DELETE FROM ZalsatiaTemplateRows WHERE Row_ID = {0}", row.Row_ID);
                     }
@@ -256,6 +256,7 @@ namespace P7DataCenter
                     // content, is inserted by the same SaveChanges call.
                     db3.ZalsatiaTemplateRows.AddRange(rows);
                     db3.SaveChanges();
+                    transaction.Commit();
                 }
 
                 return "success";

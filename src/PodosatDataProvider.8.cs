@@ -16,7 +16,7 @@ namespace P7DataCenter
         public static List<ChartObject> ReturnGendersAsPercent(string language)
         {
             List<KeyValuePair<int, string>> list = new List<KeyValuePair<int, string>>();
-            var newDC = new Podosat7Entities(MyConnectionString);
+            using var newDC = new Podosat7Entities(MyConnectionString);
             // TRIM is applied before matching, so padded codes such as 'F ' still count as
             // 'Femme'. Any other non-null code falls into 'none'. The CASE is repeated in GROUP BY
             // so that grouping happens on the mapped label rather than on the raw code.
@@ -226,7 +226,7 @@ namespace P7DataCenter
         public static List<ChartObject> ReturnConsultations(string language, DateTime? startDate, DateTime? endDate
             , List<string> practitions, List<string> motifs)
         {
-            var dc = new Podosat7Entities(MyConnectionString);
+            using var dc = new Podosat7Entities(MyConnectionString);
             List<KeyValuePair<int, string>> list = new List<KeyValuePair<int, string>>();
             // These two captions are looked up but not used in the result.
             var consultations = GetCaptionByFamilyAndCode(language, "statistics", "consultations");
@@ -274,18 +274,18 @@ namespace P7DataCenter
                 }
             }
             string SQLQuery = "SELECT Prac_FullName AS Display, COUNT(Prac_FullName) AS Quantity FROM VAppointment WHERE Appo_ID IS NOT NULL "
-                + (startDate.HasValue ? "AND Appo_StartDate >= '{0}' " : " ")
-                + (endDate.HasValue ? "AND Appo_StartDate <= '{1}' " : " ")
+                + (startDate.HasValue ? "AND Appo_StartDate >= @start " : " ")
+                + (endDate.HasValue ? "AND Appo_StartDate <= @end " : " ")
                 + (motifs.Count() > 0 ? "AND Appo_TypeID IN ( " + ms + ")" : " ")
                 + (practitions.Count() > 0 ? "AND Appo_PracticionnerID IN ( " + sb + ")" : " ")
                 + " GROUP BY Prac_FullName  ORDER BY Prac_FullName";
-            // {0} and {1} appear only when the matching bound was given. Otherwise the substituted
-            // value goes unused. Both bounds are cut to midnight by .Date, so the end bound
-            // compares against the start of the end day.
-            SQLQuery = string.Format(SQLQuery, startDate.HasValue ? startDate.Value.Date : DateTime.MinValue.Date, endDate.HasValue ? endDate.Value.Date : DateTime.MaxValue.Date);
+            // @start and @end appear only when the matching bound was given. Both bounds are cut to
+            // midnight by .Date, so the end bound compares against the start of the end day.
+            if (startDate.HasValue) parameters.Add(new SqlParameter("@start", startDate.Value.Date));
+            if (endDate.HasValue) parameters.Add(new SqlParameter("@end", endDate.Value.Date));
 
             // The SqlParameter objects must be passed in the same order as the @names were built.
-            // That order is practitioners first, then motifs or modes.
+            // That order is practitioners first, then motifs or modes, then the dates.
             var res = dc.Database.SqlQuery<ChartItem>(SQLQuery, parameters.ToArray()).ToList();
             foreach (var item in res)
             {
@@ -350,12 +350,13 @@ namespace P7DataCenter
                 }
             }
             string SQLQuery = "SELECT Prac_FullName AS Display, COUNT(Prac_FullName) AS Quantity FROM VActeDetails WHERE ID IS NOT NULL "
-                + (startDate.HasValue ? "AND AppointmentDate >= '{0}' " : " ")
-                + (endDate.HasValue ? "AND AppointmentDate <= '{1}' " : " ")
+                + (startDate.HasValue ? "AND AppointmentDate >= @start " : " ")
+                + (endDate.HasValue ? "AND AppointmentDate <= @end " : " ")
                 + (modes.Count() > 0 ? "AND Acde_PaymentMode IN ( " + ms + ")" : " ")
                 + (practitions.Count() > 0 ? "AND Appo_PracticionnerID IN ( " + sb + ")" : " ")
                 + " GROUP BY Prac_FullName  ORDER BY Prac_FullName";
-            SQLQuery = string.Format(SQLQuery, startDate.HasValue ? startDate.Value.Date : DateTime.MinValue.Date, endDate.HasValue ? endDate.Value.Date : DateTime.MaxValue.Date);
+            if (startDate.HasValue) parameters.Add(new SqlParameter("@start", startDate.Value.Date));
+            if (endDate.HasValue) parameters.Add(new SqlParameter("@end", endDate.Value.Date));
 
             var res = dc.Database.SqlQuery<ChartItem>(SQLQuery, parameters.ToArray()).ToList();
             foreach (var item in res)
@@ -440,11 +441,12 @@ namespace P7DataCenter
                         " LEFT OUTER JOIN VAppointment ON Appo_ID = Acde_AppointmentID" +
                         " LEFT OUTER JOIN CustomCaption AS ccP ON ccP.Capt_Code = Acde_PaymentMode AND ccP.Capt_Family = 'Acde_PaymentMode'" +
                         " WHERE Appo_ID IS NOT NULL AND Acde_Deleted IS NULL  "
-                        + (startDate.HasValue ? "AND Appo_StartDate >= '{0}' " : " ")
-                        + (endDate.HasValue ? "AND Appo_StartDate <= '{1}' " : " ")
+                        + (startDate.HasValue ? "AND Appo_StartDate >= @start " : " ")
+                        + (endDate.HasValue ? "AND Appo_StartDate <= @end " : " ")
                         + (modes.Count() > 0 ? "AND Acde_PaymentMode IN ( " + ms + ")" : " ")
                         + (practitions.Count() > 0 ? "AND Appo_PracticionnerID IN ( " + sb + ")" : " ");
-                    SQLQuery = string.Format(SQLQuery, startDate.HasValue ? startDate.Value.Date : DateTime.MinValue.Date, endDate.HasValue ? endDate.Value.Date : DateTime.MaxValue.Date);
+                    if (startDate.HasValue) parameters.Add(new SqlParameter("@start", startDate.Value.Date));
+                    if (endDate.HasValue) parameters.Add(new SqlParameter("@end", endDate.Value.Date));
 
                     list = dc.Database.SqlQuery<ActeListVM>(SQLQuery, parameters.ToArray()).ToList();
 

@@ -23,7 +23,7 @@ namespace SqlServerStandIn
 
         public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fffffff";
         // a DateTime spliced into the SQL text in the client's culture ('12/31/2026 00:00:00', '31.12.2026 00:00:00'):
-        // SQL Server reads it as a date in its language's format, taken here to be the client culture's
+        // SQL Server reads it in its login's language, not the client's: us_english (month first), the sa login's default
         static readonly Regex CultureDateLiteral = new Regex(@"^(\d{1,2}[/.-]\d{1,2}[/.-]\d{4}|\d{4}/\d{1,2}/\d{1,2}) \d{1,2}:\d{2}(:\d{2})?(\s?[AP]M)?$");
         static readonly string[] TextTypes = { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "uniqueidentifier", "xml", "sysname" };
         static readonly string[] DateTypes = { "datetime", "datetime2", "smalldatetime", "date", "datetimeoffset" };
@@ -137,7 +137,7 @@ namespace SqlServerStandIn
                 var x = t[i];
                 bool call = i + 1 < t.Count && t[i + 1].Text == "(";
                 if ((x.Kind == K.Word || x.Kind == K.Ident) && x.Name.Equals("dbo", StringComparison.OrdinalIgnoreCase) && i + 1 < t.Count && t[i + 1].Text == ".") { t.RemoveRange(i, 2); i--; continue; }
-                if (x.Kind == K.Str && CultureDateLiteral.IsMatch(Unquote(x)) && DateTime.TryParse(Unquote(x), CultureInfo.CurrentCulture, DateTimeStyles.None, out var d))
+                if (x.Kind == K.Str && CultureDateLiteral.IsMatch(Unquote(x)) && DateTime.TryParse(Unquote(x), CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.None, out var d))
                     t[i] = S(d.ToString(DateFormat, CultureInfo.InvariantCulture));
                 else if (x.Kind == K.Param && x.Text.Equals("@@ROWCOUNT", StringComparison.OrdinalIgnoreCase)) t[i] = W("changes()");
                 else if (x.Kind != K.Word) continue;

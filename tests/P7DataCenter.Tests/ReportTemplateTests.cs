@@ -7,7 +7,7 @@ namespace P7DataCenter.Tests
 {
     public class ReportTemplateTests : IClassFixture<Database>
     {
-        static void Caption(string family, string code, string fr) => Database.Add(new CustomCaption { Capt_ID = family + code, Capt_Family = family, Capt_Code = code, Capt_FR = fr });
+        static void Caption(string family, string code, string fr) => Database.Add(new CustomCaption { Capt_ID = family + code, Capt_Family = family, Capt_Code = code, Capt_FR = fr, Capt_EN = "en:" + fr });
 
         static void Entity(string id, string code, string image = null)
         {
@@ -41,6 +41,8 @@ namespace P7DataCenter.Tests
             Assert.Equal(new[] { "all", "all-filled", "Exma_Speed" }, group.Items.Select(i => i.Code));
             Assert.Equal(("km/h", 4, "  E:walk-exam Gait Speed km/h"), (group.Items[2].Display, group.Items[2].Level, group.Items[2].Tag));
             Assert.Equal("patient", Assert.Single(PodosatDataProvider.GetReportFieldTree("patient", "FR")).Code);
+            var field = PodosatDataProvider.GetReportFieldTree("-exam", "EN")[0].Items[2].Items[2].Items[2];
+            Assert.Equal(("en:km/h", "  en:E:walk-exam en:Gait en:Speed en:km/h"), (field.Display, field.Tag));
 
             Assert.Equal("Tinetti", Assert.Single(PodosatDataProvider.GetReportFieldTreeForProtocoledExam("FR")).Display);
 
@@ -55,6 +57,8 @@ namespace P7DataCenter.Tests
             Assert.Equal(("i2", "Scan image", "ZalsatiaReportEntityImages"), (img.ID, img.Display, img.TableName));
             var sub = Assert.Single(img.Items);
             Assert.Equal(("Heel", "Scan image", "E:scan-External", "heel.png", "ZalsatiaReportEntitySubImages"), (sub.Display, sub.Tag, sub.Tag2, sub.ImagePath, sub.TableName));
+            sub = PodosatDataProvider.GetReportFieldTreeForSatelliters("EN")[0].Items[0].Items[0];
+            Assert.Equal(("en:Heel", "en:Scan image", "en:E:scan-External"), (sub.Display, sub.Tag, sub.Tag2));
         }
 
         static ZalsatiaTemplateRows Row(string id, string template, params string[] contents)
@@ -77,6 +81,11 @@ namespace P7DataCenter.Tests
             Assert.Equal("success", PodosatDataProvider.InsertReportRows(new List<ZalsatiaTemplateRows> { Row("r3", "tp", "c3"), Row("r1", "tp") }, "tp"));
             Assert.Equal(new[] { ("r3", 0, 1), ("r1", 1, 0) }, PodosatDataProvider.GetTemplateRows("tp").Select(r => (r.Row_ID, r.Row_Order, r.ZalsatiaRowContent.Count)));
             using (var db = Database.Context()) Assert.Equal(new[] { "c3" }, db.ZalsatiaRowContent.Select(c => c.Cont_ID));
+
+            // A failing save (as on a constraint error) keeps the rows already there.
+            Sql.Run("podosat7.db", "CREATE TRIGGER fail AFTER INSERT ON ZalsatiaTemplateRows WHEN NEW.Row_ID = 'bad' BEGIN SELECT RAISE(ABORT, 'refused'); END");
+            Assert.Equal("error", PodosatDataProvider.InsertReportRows(new List<ZalsatiaTemplateRows> { Row("bad", "tp") }, "tp"));
+            Assert.Equal(new[] { "r3", "r1" }, PodosatDataProvider.GetTemplateRows("tp").Select(r => r.Row_ID));
 
             var template = Assert.Single(PodosatDataProvider.GetSelectedDefaultTemplates(new List<string> { "walking", "patient" }));
             Assert.Equal(("tp", true), (template.Temp_ID, template.Temp_HasHeader));

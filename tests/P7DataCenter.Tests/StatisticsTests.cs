@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using P7DataCenter.Models;
 using Xunit;
@@ -91,6 +92,7 @@ namespace P7DataCenter.Tests
         public void ConsultationsAndReceiptsFollowDatesPractitionersAndFilters()
         {
             Seed();
+            CultureInfo.CurrentCulture = new CultureInfo("fr-FR"); // day-first: the dates must not reach SQL as text
             DateTime? from = new DateTime(2026, 2, 1), to = new DateTime(2026, 3, 10, 18, 0, 0); // cut to the start of March 10
             Assert.Equal(new[] { ("Ana Bell", 2), ("Bruno Cole", 2) }, Pairs(P.ReturnConsultations("en", null, null, None, None)));
             Assert.Equal(new[] { ("Ana Bell", 1) }, Pairs(P.ReturnConsultations("en", from, to, None, None)));

@@ -131,6 +131,7 @@ namespace P7DataCenter.Tests
             Database.Add(new WorkshopProject_ThermoPieces { Thpi_ID = "oldt", Thpi_ProjectID = "ap" });
             var applied = PodosatDataProvider.ApplyWorkshopTemplate("tm", "ap");
             Assert.Equal((7, "sport"), (applied.Proj_ModelID, applied.Proj_Template));
+            Assert.Equal(51, Assert.Single(applied.WorkshopProject_ThermoPieces).Thpi_PieceID);
             var piece = Assert.Single(PodosatDataProvider.GetPiecesOfProject("ap"));
             Assert.Equal((41, "L", "ref41"), (piece.Prpi_PieceID, piece.Prpi_Foot, piece.Prpi_RefPieceID));
             Assert.StartsWith("CorrectionPiece_", piece.Prpi_ID);
@@ -140,6 +141,15 @@ namespace P7DataCenter.Tests
 
             PodosatDataProvider.DeleteWorkshopProjectTemplate("tm0");
             Assert.Equal("tm", Assert.Single(PodosatDataProvider.GetProjectTemplates("dr", "mill", "THERMO-NATURAL")).Prtm_ID);
+
+            // A template thermo piece without a piece ID fails the apply, and the project stays as it was.
+            var noPieceID = new WorkshopProjectTemplate { Prtm_ID = "tn", Prtm_PractitionerID = "dr", Prtm_Type = "THERMO-NATURAL", Prtm_ModelID = 9 };
+            noPieceID.WorkshopProjectTemplate_ThermoPieces.Add(new WorkshopProjectTemplate_ThermoPieces { ThMp_ID = "tt2", ThMp_MaterialName = "PU" });
+            PodosatDataProvider.InsertProjectTemplate(noPieceID);
+            Assert.Null(PodosatDataProvider.ApplyWorkshopTemplate("tn", "ap"));
+            Assert.Equal(7, PodosatDataProvider.GetWorkshopProjectByID("ap").Proj_ModelID);
+            Assert.Equal(piece.Prpi_ID, Assert.Single(PodosatDataProvider.GetPiecesOfProject("ap")).Prpi_ID);
+            Assert.Equal("EVA", Assert.Single(PodosatDataProvider.GetThermoPiecesOfProject("ap")).Thpi_MaterialName);
         }
 
         [Fact]
